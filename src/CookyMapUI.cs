@@ -1,0 +1,67 @@
+using UnityEngine;
+using Message;
+using System;
+using GameAnalyticsSDK.Wrapper;
+using GameAnalyticsSDK;
+
+public class CookyMapUI : MapUI
+{
+    bool m_checkedGiftBagPop;
+    public CookyMapUI()
+        : base()
+    {
+
+    }
+
+    public override void CheckPopUpWindow(MapController.MoveFlow moveToType)
+    {
+        // Queued pop-ups are shown one per call, and only on entering the map, outside the map
+        // tutorial, and while no other pop-up is open.
+        if (!GlobalVars.InMapFTUE && (GlobalVars.InMapNeedPopWindowQueue.Count > 0) && (moveToType == MapController.MoveFlow.Enter) && (LoginState.Instance.GetPopUpWindow() == null))
+        {
+            LoginState.Instance.PopUpWindow(GlobalVars.InMapNeedPopWindowQueue.Dequeue());
+        }
+        else
+        {
+            // The gift bag check runs only once for each map UI instance.
+            if (!m_checkedGiftBagPop)
+            {
+                m_checkedGiftBagPop = true;
+                if (FtueManager.Instance == null || !FtueManager.Instance.HasFtue())
+                {
+                    // The gift bag is offered only after more than one stage is available, and
+                    // only when no daily reward can be claimed.
+                    if (LocalUser.Current.StageAvailableCount > 1)
+                    {
+                        int nPos = 0;
+                        if (!LocalUser.Current.CanGetDailyReward(out nPos))
+                        {
+                            UIGift.analyticsPosition = "Login";
+                            UIGift.PopGitBag(-1, false, true, true);
+                        }
+                    }
+                }
+            }
+
+            // GiveFacebookGold is set to zero right after the coins are added, so the social link
+            // reward is granted only once.
+            if (GlobalVars.GiveFacebookGold > 0 && SocialLoginManager.Instance.HasCreatedSocialLoginAdapter() && SocialLoginManager.Instance.CurrentLoginState == SocialLoginState.Success)
+            {
+                Debug.Log("give facebook 100 gold");
+                int givenGold = GlobalVars.GiveFacebookGold;
+                PaymentManager.GetInstance().AddCoins(givenGold, true);
+                GlobalVars.GiveFacebookGold = 0;
+
+                if (GameEnviroment.Instance.EnableGA)
+                {
+                    GA_Wrapper.AddResourceEvent(GAResourceFlowType.Source, "Coins", givenGold, "Func", "BindToFacebook");
+                    GA_Wrapper.AddDesignEvent("GetFreeCoins:Connect To Facebook", givenGold);
+                }
+                // This reward event always reports 100, whatever amount was actually added.
+                TDGAVirtualCurrency.OnReward(100.0, "BindToFacebook");
+            }
+            // The base pop-up check still runs after the gift and reward checks.
+            CheckPopUpWindow();
+        }
+    }
+}

@@ -1,0 +1,234 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using UnityEngine;
+#if UNITY_ANDROID || UNITY_IOS
+using Tnt_finalsdk;
+using Soomla.Profile;
+#endif
+using ZUI;
+using Newtonsoft.Json;
+using CandyCoded.HapticFeedback;
+using BayatGames.SaveGameFree.Serializers;
+using CjLib;
+
+public class GPPluginNewBinding : MonoBehaviour
+{
+    private static AndroidJavaObject _plugin ;
+    private static GPPluginNewBinding _instance = null;
+
+    private static List<string> m_points ;
+
+    private string nickName;
+
+    private Action m_playVideoCallback;
+    public GPPluginNewBinding()
+    {
+        _instance = this;
+    }
+
+    public static GPPluginNewBinding GetInstance()
+    {
+        return _instance;
+    }
+    public void Init()
+    {
+        if (Application.platform != RuntimePlatform.Android)
+            return;
+        string _packageNameValue = "com.landetro.yunbubinder.GPPluginBridge";
+        if (GameEnviroment.Instance.CurSkin == SkinName.CandyMonsterLegend)
+        {
+             _packageNameValue = "com.landetro.appgobinder.GPPluginBridge";
+        }
+        else if (GameEnviroment.Instance.CurSkin == SkinName.CandyWorld && GameEnviroment.Instance.EditorChannel == Channel.oppo_India)
+        {
+            _packageNameValue = "com.landetro.yunbuindia.GPPluginBridge";
+        }
+
+        using (AndroidJavaClass class2 = new AndroidJavaClass(_packageNameValue))
+        {
+            _plugin = class2.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
+        }
+        if (_plugin == null)
+        {
+            Debug.Log("_plugin is null");
+        }
+
+    }
+
+    public bool CanPlayVideo()
+    {
+        return _plugin.Call<bool>("CanPlayVideo", new object[0]);
+    }
+    public bool GetNativeAdLoaded()
+    {
+        return _plugin.Call<bool>("GetNativeLoaded", new object[0]);
+    }
+    public void ShowInterstitialHome()
+    {
+        if (_plugin == null)
+        {
+            Debug.Log("_plugin not found");
+            return;
+        }
+        _plugin.Call("ShowInterstitialHome");
+        Debug.Log("ShowInterstitialHome called");
+    }
+    public void ShowInterstitialFail()
+    {
+        if (_plugin == null)
+        {
+            Debug.Log("_plugin not found");
+            return;
+        }
+        _plugin.Call("ShowInterstitialFail");
+        Debug.Log("ShowInterstitialFail called");
+    }
+    public void ShowInterstitialPause()
+    {
+        if (_plugin == null)
+        {
+            Debug.Log("_plugin not found");
+            return;
+        }
+        _plugin.Call("ShowInterstitialPause");
+        Debug.Log("ShowInterstitialPause called");
+    }
+    public void ShowInterstitialWin()
+    {
+        if (_plugin == null)
+        {
+            Debug.Log("_plugin not found");
+            return;
+        }
+        _plugin.Call("ShowInterstitialWin");
+        Debug.Log("ShowInterstitialWin called");
+    }
+    public void ShowInterstitialMain()
+    {
+        if (_plugin == null)
+        {
+            Debug.Log("_plugin not found");
+            return;
+        }
+        _plugin.Call("ShowInterstitialMain");
+        Debug.Log("ShowInterstitialMain called");
+    }
+    public bool IsInterstitialMainReady()
+    {
+        if (Application.platform == RuntimePlatform.WindowsEditor)
+            return true;
+        return _plugin.Call<bool>("IsInterstitialMainReady");
+
+    }
+    public bool IsInterstitialWinReady()
+    {
+        if (Application.platform == RuntimePlatform.WindowsEditor)
+            return true;
+        return _plugin.Call<bool>("IsInterstitialWinReady");
+    }
+    public bool IsInterstitialFailedReady()
+    {
+        if (Application.platform == RuntimePlatform.WindowsEditor)
+            return true;
+        return _plugin.Call<bool>("IsInterstitialFailedReady");
+
+    }
+    public void ShowInterstitialSwichIn()
+    {
+        if (_plugin == null)
+        {
+            Debug.Log("_plugin not found");
+            return;
+        }
+        _plugin.Call("ShowInterstitialSwichIn");
+        Debug.Log("ShowInterstitialSwichIn called");
+    }
+	
+	public void ShowNativeAD()
+    {
+        _plugin.Call("ShowNativeAd");
+    }
+	public void Track(string str)
+    {
+        try
+        {
+            if (m_points == null)
+            {
+                m_points = DB.GetStringArray("AdjustPoints").ToList();
+            }
+            if (m_points.Count > 0)
+            {
+                if (m_points.Contains(str))
+                    return;
+                m_points.Add(str);
+                DB.SetStringArray("AdjustPoints", m_points.ToArray());
+            }
+            _plugin.Call("TrackEvent", str);
+        }
+        catch { Debug.Log("Track Adjust Error"); }
+    }
+    public void HideNativeAD()
+    {
+        _plugin.Call("HideNativeAd");
+    }
+    public bool IsGiftAdAvailable()
+    {
+        if (Application.platform == RuntimePlatform.WindowsEditor)
+            return true;
+        return _plugin.Call<bool>("isGiftAdAvailable");
+    }
+    public void ShowGiftAd()
+    {
+
+        if (Application.platform == RuntimePlatform.WindowsEditor)
+            return;
+        _plugin.Call("showGiftAd");
+    }
+    public void SetResumeAdOff()
+    {
+
+    }
+    public void PlayVideo(Action callBack)
+    {
+        m_playVideoCallback = callBack;
+        _plugin.Call("PlayVideo");
+    }
+    public void ShowBanner()
+    {
+        _plugin.Call("ShowBanner");
+    }
+    public void HideBanner()
+    {
+        _plugin.Call("HideBanner");
+    }
+    public void SetLevel(int level)
+    {
+        _plugin.Call("SetLevel", new object[] { level });
+    }
+    public void TrackRevenue(string str,float price)
+    {
+        try
+        {
+            _plugin.Call("TrackRevenue", new object[] { str, price});
+        }
+        catch { Debug.Log("Track Adjust Error"); }
+
+    }
+    public void OnGetVideoReward()
+    {
+        if(m_playVideoCallback != null)
+        {
+            m_playVideoCallback();
+        }
+    }
+    public void SDKExit()
+    {
+        _plugin.Call("SDKExit");
+    }
+    public void UnityExit()
+    {
+        Application.Quit();
+    }
+
+}
