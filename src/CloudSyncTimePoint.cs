@@ -1,8 +1,4 @@
 using UnityEngine;
-using Happy;
-using CjLib;
-using Timer = CjLib.Timer;
-using NewTutorialData = CjLib.CjTutorialsHelper<TutorialData, TutorialPointData>;
 
 /// <summary>
 /// Names the moments when cloud sync happens: an upload, a successful login, or a download of

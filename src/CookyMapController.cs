@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Linq;
-using Message;
 using System;
 
 public class CookyMapController : MapController

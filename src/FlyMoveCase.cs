@@ -1,5 +1,3 @@
-using DG.Tweening;
-using Happy;
 using UnityEngine;
 
 

@@ -3,14 +3,8 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 #if UNITY_ANDROID || UNITY_IOS
-using Tnt_finalsdk;
-using Soomla.Profile;
 #endif
-using ZUI;
 using Newtonsoft.Json;
-using CandyCoded.HapticFeedback;
-using BayatGames.SaveGameFree.Serializers;
-using CjLib;
 
 public class GPPluginNewBinding : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using DataType;
 using GameAnalyticsSDK.Wrapper;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LitJson;
 using System;
-using FarmHeroSaga;
 
 /// <summary>
 /// Main reward-box screen for the current stage: three sub-level buttons, the current box, its

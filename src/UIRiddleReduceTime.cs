@@ -55,7 +55,7 @@ public class UIRiddleReduceTime : UIWindow
         GetChildComponent<UILabel>("UnlockGoldHintTxt").text = string.Format(Localization.Get("UIRiddleUnlockGoldHint"), immediateGold);
 
         var cfg = RiddleManager.Singleton.GetCurrentRuleData();
-        if(GameEnviroment.Instance.CurLanguage == GameLanguage.Lang_zh)
+        if(GameEnviroment.Instance.CurLanguage == Language.Lang_zh)
         {
             m_reduceTimePerFriend.gameObject.SetActive(true);
             m_reduceTimePerFriendEn.gameObject.SetActive(false);

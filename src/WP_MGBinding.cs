@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GalriBexNS;
 
 public class WP_MGBinding : PayImplement
 {

@@ -1,0 +1,6 @@
+public enum BlockerState
+{
+    UnAvailable,
+    Available,
+    Passed,
+}

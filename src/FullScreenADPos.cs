@@ -1,0 +1,9 @@
+public enum FullScreenADPos
+{
+    top,
+    Win,
+    Failed,
+    Main,
+    Pause,
+    SwithIn,
+}

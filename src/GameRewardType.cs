@@ -1,0 +1,7 @@
+public enum GameRewardType
+{
+    Gold,
+    Item,
+    PetPoint,
+    Gift,
+}

@@ -1,0 +1,5 @@
+public enum Language
+{
+    Lang_en,
+    Lang_zh,
+}

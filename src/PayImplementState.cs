@@ -1,0 +1,6 @@
+public enum PayImplementState
+{
+    None,
+    InitSuccess,
+    InitFailed,
+}

@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using GameAnalyticsSDK.Wrapper;
+using UnityEngine;
+
+/// <summary>
+/// The purchase catalogue of the channel and the player's coins (saved as "Coins"). A purchase
+/// the store confirms credits the item's coins and heart cap.
+/// </summary>
+public class PaymentManager
+{
+    public class SubItem
+    {
+        /// <summary>
+        /// The heart cap a purchase of the item raises the player to, 0 for none.
+        /// </summary>
+        public int AddMaxHeartCount;
+    }
+
+    public class PaymentItem
+    {
+        public int Id;
+        public string Name;
+        public string ProductId;
+        public string PriceStr;
+        public float Price;
+        public int Coins;
+        private SubItem m_defaultSubItem = new SubItem();
+
+        public SubItem GetDefaultSubItem()
+        {
+            return m_defaultSubItem;
+        }
+    }
+
+    private static PaymentManager s_instance;
+
+    public PurchaseMethod PayingMethod;
+
+    public bool InitPaymentSDKResult;
+
+    /// <summary>
+    /// The screen that opened the store, reported with a purchase.
+    /// </summary>
+    public string CartType = string.Empty;
+
+    public List<PaymentItem> Items = new List<PaymentItem>();
+
+    public PaymentManager()
+    {
+        s_instance = this;
+    }
+
+    public static PaymentManager GetInstance()
+    {
+        if (s_instance == null)
+        {
+            new PaymentManager();
+        }
+        return s_instance;
+    }
+
+    public PaymentItem AddPaymentItem(int id, string name, string productId, string priceStr, float price, int coins)
+    {
+        PaymentItem item = new PaymentItem { Id = id, Name = name, ProductId = productId, PriceStr = priceStr, Price = price, Coins = coins };
+        Items.Add(item);
+        return item;
+    }
+
+    public int Coins
+    {
+        get { return DB.GetInt("Coins"); }
+    }
+
+    /// <summary>
+    /// Adds coins; upload also sends the player's data to the game server.
+    /// </summary>
+    public void AddCoins(int count, bool upload)
+    {
+        DB.SetInt("Coins", Coins + count);
+        if (upload)
+        {
+            CloudLoginManager.Instance.UploadUserData();
+        }
+    }
+
+    /// <summary>
+    /// Takes count coins, or returns false and takes none when the player has fewer.
+    /// </summary>
+    public bool ConsumeCoins(int count)
+    {
+        if (Coins < count)
+        {
+            return false;
+        }
+        DB.SetInt("Coins", Coins - count);
+        return true;
+    }
+
+    /// <summary>
+    /// The store confirmed a purchase: the item with this store product id gives its coins and
+    /// raises the heart cap to its AddMaxHeartCount where that is larger.
+    /// </summary>
+    public void OnPurchased(string productID, string receipt)
+    {
+        PaymentItem item = Items.Find(p => p.ProductId == productID);
+        if (item == null)
+        {
+            Debug.LogError("Purchased an unknown product " + productID);
+        }
+        else
+        {
+            AddCoins(item.Coins, true);
+            if (item.GetDefaultSubItem().AddMaxHeartCount > HeartManager.MaxHeartCount)
+            {
+                HeartManager.MaxHeartCount = item.GetDefaultSubItem().AddMaxHeartCount;
+            }
+            if (GameEnviroment.Instance.EnableGA)
+            {
+                GA_Wrapper.AddDesignEvent("Purchase:" + CartType + ":" + item.Name, item.Price);
+            }
+            Debug.Log("Purchased " + item.Name + " from " + CartType);
+        }
+        UIWindowManager.Singleton.GetUIWindow<UIWait>().EndWait();
+    }
+
+    public void OnPurchaseFailed(string error)
+    {
+        Debug.Log("Purchase failed " + error);
+        UIWindowManager.Singleton.GetUIWindow<UIWait>().EndWait();
+    }
+
+    /// <summary>
+    /// True when the player has bought the removal of ads.
+    /// </summary>
+    public static bool PurchaseCloseAd()
+    {
+        return GlobalVars.Ads != null && GlobalVars.Ads.HasBuyRemoveAds;
+    }
+}

@@ -1,0 +1,6 @@
+public enum PurchaseMethod
+{
+    None,
+    WP_MG,
+    Unity_IAP,
+}

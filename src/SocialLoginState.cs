@@ -1,0 +1,5 @@
+public enum SocialLoginState
+{
+    None,
+    Success,
+}

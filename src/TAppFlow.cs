@@ -1,0 +1,5 @@
+public enum TAppFlow
+{
+    Map,
+    RiddleScreen,
+}

@@ -1,0 +1,7 @@
+public enum TBlockColor
+{
+    Purple,
+    Green,
+    Blue,
+    Yellow,
+}

@@ -1,0 +1,9 @@
+using System;
+
+public class UIStore : UIWindow
+{
+    public enum StoreTab
+    {
+        COIN,
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity's AnimationState.
+namespace UnityEngine
+{
+    public class AnimationState
+    {
+        public string name;
+        public float time;
+        public float speed = 1f;
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for Unity's ContextMenu attribute.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    public class ContextMenu : Attribute
+    {
+        public ContextMenu(string itemName)
+        {
+            menuItem = itemName;
+        }
+
+        public string menuItem { get; private set; }
+    }
+}
