@@ -35,6 +35,7 @@ public class Match3Application : BaseApplication
 
         UIWindowManager.Singleton = new UIWindowManager();
         LocalUser.Login();
+        RiddleManager.Singleton = new RiddleManager();
         ChangeState(new LoginState());
     }
 }
