@@ -80,6 +80,10 @@ public class UIWeekRankList : UIWindow
 							uibutton.gameObject.SetActive(true);
 							UIToolkits.AddChildComponentMouseClick(uibutton.gameObject, delegate
 							{
+								if (!LocalUser.Current.CanSentiment(list[tmpindex].UserId))
+								{
+									return;
+								}
 								CloudStore.Instance.GetOtherUserInfo(list[tmpindex].UserId, true, delegate(CloudGameUser userdata)
 								{
 									userdata.PublicData.Sentiment++;
@@ -93,7 +97,8 @@ public class UIWeekRankList : UIWindow
 								});
 								// The list is redrawn so the row picks up the recorded like. This
 								// adds another click delegate to each row, because the delegates
-								// are added again on every DisplayList call.
+								// are added again on every DisplayList call; the check above keeps
+								// an extra one from liking the player again.
 								this.DisplayList(CloudStore.Instance.ChallengeWeekList, this.m_myRankItem, this.m_clipPanel);
 							});
 						}
