@@ -29,12 +29,58 @@ public class Match3Application : BaseApplication
         new PaymentManager();
         Initor.InitPayment();
 
-        GlobalVars.Ads = new AdsAdapter();
+        if (GameEnviroment.Instance.AD_Platform != LandeTroADS.AdPlatform.none)
+        {
+            GlobalVars.Ads = new LandeTroAdapter();
+        }
+        else if (Application.platform == RuntimePlatform.Android)
+        {
+            new GameObject("GPPluginNewBinding").AddComponent<GPPluginNewBinding>().Init();
+            GlobalVars.Ads = new GPNewADSAdapter();
+        }
+        else
+        {
+            GlobalVars.Ads = new AdsAdapter();
+        }
+        if (GameEnviroment.Instance.EnableAdjust)
+        {
+            Adjust.Instance.onCreate();
+        }
 
         Initor.InitPetScoreColor();
 
         UIWindowManager.Singleton = new UIWindowManager();
         LocalUser.Login();
         ChangeState(new LoginState());
+    }
+
+    /// <summary>
+    /// Leaving the game pauses the trackers and the ads; coming back shows the full-screen ad,
+    /// unless SkipNextAdPop asked to skip it once.
+    /// </summary>
+    void OnApplicationPause(bool pause)
+    {
+        if (pause)
+        {
+            if (GameEnviroment.Instance.EnableAdjust)
+            {
+                Adjust.Instance.onPause();
+            }
+            LandeTroADS.Instance.onPause();
+            return;
+        }
+        if (GameEnviroment.Instance.EnableAdjust)
+        {
+            Adjust.Instance.onResume();
+        }
+        LandeTroADS.Instance.onResume();
+        if (SkipNextAdPop)
+        {
+            SkipNextAdPop = false;
+        }
+        else
+        {
+            GlobalVars.Ads.ShowFullScreenAD(FullScreenADPos.SwithIn);
+        }
     }
 }
