@@ -16,11 +16,14 @@ public class LoginState : GameState
     {
         base.OnEnter();
         UIWindowManager.Singleton.GetUIWindow<HudManager>().ShowWindow();
+        UIActivityDraw.CheckEnterGame();
         LocalUser.Current.RecordLogin();
     }
 
     public void PopUpStoreUI(UIStore.StoreTab tab)
     {
-        throw new NotImplementedException("Lucky draw");
+        UIStore store = UIWindowManager.Singleton.GetUIWindow<UIStore>();
+        store.ShowTab(tab);
+        PopUpSubWindow(store);
     }
 }
