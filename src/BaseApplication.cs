@@ -29,5 +29,9 @@ public class BaseApplication : MonoBehaviour
         {
             UIWindowManager.Singleton.OnUpdate();
         }
+        if (MapController.Instance != null)
+        {
+            MapController.Instance.Update();
+        }
     }
 }

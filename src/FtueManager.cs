@@ -1,7 +1,16 @@
-using System;
-
+/// <summary>
+/// The tutorials (first-time user experience). Instance is set while a tutorial runs and null
+/// otherwise.
+/// </summary>
 public class FtueManager
 {
     public static FtueManager Instance;
-    public bool HasFtue() { throw new NotImplementedException("Map and map pop-ups"); }
+
+    /// <summary>
+    /// True while a tutorial runs: the manager exists only then.
+    /// </summary>
+    public bool HasFtue()
+    {
+        return Instance == this;
+    }
 }

@@ -14,6 +14,10 @@ public class GlobalVars
     /// </summary>
     public static Queue<UIWindow> InMapNeedPopWindowQueue = new Queue<UIWindow>();
 
+    /// <summary>
+    /// Gold for linking the social account: set by the player's first sign-in, given on entering
+    /// the map and then set back to zero.
+    /// </summary>
     public static int GiveFacebookGold;
 
     /// <summary>

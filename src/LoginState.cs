@@ -16,7 +16,10 @@ public class LoginState : GameState
     {
         base.OnEnter();
         UIWindowManager.Singleton.GetUIWindow<HudManager>().ShowWindow();
+        Initor.CheckMapInit();
+        new CookyMapUI();
         LocalUser.Current.RecordLogin();
+        MapController.Instance.Show();
     }
 
     public void PopUpStoreUI(UIStore.StoreTab tab)

@@ -35,6 +35,7 @@ public class Match3Application : BaseApplication
 
         UIWindowManager.Singleton = new UIWindowManager();
         LocalUser.Login();
+        new SocialLoginManager();
         ChangeState(new LoginState());
     }
 }

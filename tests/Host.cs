@@ -34,6 +34,7 @@ public static class Host
         CustomConfig.GuideRewards.Clear();
         GlobalVars.InMapNeedPopWindowQueue.Clear();
         MapController.Instance = null;
+        GlobalVars.GiveFacebookGold = 0;
 
         GameObject environmentObject = new GameObject("GameEnviroment");
         environmentObject.SetActive(false);
