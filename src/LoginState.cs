@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// The map state the player enters after logging in.
 /// </summary>
@@ -16,8 +14,11 @@ public class LoginState : GameState
     {
         base.OnEnter();
         UIWindowManager.Singleton.GetUIWindow<HudManager>().ShowWindow();
+        Initor.CheckMapInit();
+        new CookyMapUI();
         UIActivityDraw.CheckEnterGame();
         LocalUser.Current.RecordLogin();
+        MapController.Instance.Show();
     }
 
     public void PopUpStoreUI(UIStore.StoreTab tab)

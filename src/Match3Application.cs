@@ -51,6 +51,7 @@ public class Match3Application : BaseApplication
 
         UIWindowManager.Singleton = new UIWindowManager();
         LocalUser.Login();
+        new SocialLoginManager();
         ChangeState(new LoginState());
     }
 

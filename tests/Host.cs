@@ -35,6 +35,7 @@ public static class Host
         GlobalVars.InMapNeedPopWindowQueue.Clear();
         MapController.Instance = null;
         GlobalVars.ServerTime = DateTime.Now;
+        GlobalVars.GiveFacebookGold = 0;
 
         GameObject environmentObject = new GameObject("GameEnviroment");
         environmentObject.SetActive(false);
