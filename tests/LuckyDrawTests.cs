@@ -28,8 +28,6 @@ public class LuckyDrawTests
     private static void Open(params string[] saved)
     {
         Host.Start(null, Host.Saved(saved));
-        // The map's init makes it in the start.
-        FlyEffectManager.CheckInit();
         LoginState.Instance.PopUpWindow(UIWindowManager.Singleton.GetUIWindow<UIActivityDraw>());
     }
 
@@ -139,10 +137,10 @@ public class LuckyDrawTests
 
         string data = Host.Start(null, Host.Saved(Past));
         Assert.Equal(1, Tickets);
-        Assert.Empty(GlobalVars.InMapNeedPopWindowQueue);
+        Assert.Null(LoginState.Instance.GetPopUpWindow());
         Host.Start(null, data);
         Assert.Equal(1, Tickets);
-        Assert.IsType<UIActivityDraw>(GlobalVars.InMapNeedPopWindowQueue.Single());
+        Assert.IsType<UIActivityDraw>(LoginState.Instance.GetPopUpWindow());
 
         Host.Start(null, Host.Saved(Past, "LukyDrawWithGoldCount=2", "LukyDrawFreeTimes=1"));
         Assert.Equal(0, Tickets);
@@ -151,7 +149,7 @@ public class LuckyDrawTests
 
         // No ticket and the video on cooldown: nothing to pop.
         Host.Start(null, Host.Saved(Past, Today, "LoginCountToday=1", "LuckyDrawWatchVideoTickL=" + DateTime.Now.Ticks));
-        Assert.Empty(GlobalVars.InMapNeedPopWindowQueue);
+        Assert.Null(LoginState.Instance.GetPopUpWindow());
     }
 
     [Fact]

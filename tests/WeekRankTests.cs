@@ -13,8 +13,6 @@ public class WeekRankTests
     private static CloudStore Open(int myRank, string dataPath = null)
     {
         Host.Start(null, dataPath);
-        // The map's start (Initor.CheckMapInit) makes the effects; this branch does not start the map.
-        FlyEffectManager.CheckInit();
         CloudStore server = CloudStore.Instance;
         server.ChallengeWeekRank = myRank;
         server.ChallengeWeekList.Clear();
