@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// The map state the player enters after logging in.
 /// </summary>
@@ -16,11 +14,17 @@ public class LoginState : GameState
     {
         base.OnEnter();
         UIWindowManager.Singleton.GetUIWindow<HudManager>().ShowWindow();
+        Initor.CheckMapInit();
+        new CookyMapUI();
+        UIActivityDraw.CheckEnterGame();
         LocalUser.Current.RecordLogin();
+        MapController.Instance.Show();
     }
 
     public void PopUpStoreUI(UIStore.StoreTab tab)
     {
-        throw new NotImplementedException("Lucky draw");
+        UIStore store = UIWindowManager.Singleton.GetUIWindow<UIStore>();
+        store.ShowTab(tab);
+        PopUpSubWindow(store);
     }
 }

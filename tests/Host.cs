@@ -34,6 +34,8 @@ public static class Host
         CustomConfig.GuideRewards.Clear();
         GlobalVars.InMapNeedPopWindowQueue.Clear();
         MapController.Instance = null;
+        GlobalVars.ServerTime = DateTime.Now;
+        GlobalVars.GiveFacebookGold = 0;
 
         GameObject environmentObject = new GameObject("GameEnviroment");
         environmentObject.SetActive(false);
