@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// The map. It shows one area, the prefab "Map/MapArea&lt;n&gt;" that holds the newest open stage,
 /// under the 3D map object "Map". An area holds its stages "Stage&lt;stage number&gt;", its
 /// blockers "Blocker1", "Blocker2"... in the order of CapsConfig.MapBlockers of the area, the
-/// player's head marker "Head" and the help marker "Help". Subclasses draw the stages, blockers
+/// player's head marker "Head", the help marker "Help" and the anchors "Riddle&lt;riddle stage&gt;"
+/// of its riddle stages (a click on one opens the riddle screen for it). Subclasses draw the stages, blockers
 /// and effects in the virtual methods.
 /// </summary>
 public class MapController
@@ -37,6 +39,7 @@ public class MapController
     protected List<Transform> m_mapStages = new List<Transform>();
     protected GameObject m_curMapAreaObj;
     protected GameObject m_map3DObj;
+    private Dictionary<int, TimeNumber3D> m_riddleCountDowns = new Dictionary<int, TimeNumber3D>();
 
     /// <summary>
     /// Loads the area of the newest open stage, or the last area when the open stages run past
@@ -65,6 +68,15 @@ public class MapController
             {
                 m_mapStages.Add(child);
             }
+            else if (child.name.StartsWith("Riddle"))
+            {
+                int level = child.name.Substring("Riddle".Length).ToInt();
+                UIToolkits.AddChildComponentMouseClick(child.gameObject, delegate()
+                {
+                    RiddleManager.Singleton.CurStageNum = level;
+                    UIWindowManager.Singleton.GetUIWindow<UIRiddle>().ShowWindow();
+                });
+            }
         }
         OnChangeMapArea(m_curMapIndex);
     }
@@ -90,6 +102,38 @@ public class MapController
             RefreshCurrentBlocker(m_curMapAreaObj.transform.Find("Blocker" + (i + 1)), stage, state);
         }
         m_curMapAreaObj.transform.Find("Head").position = GetNewestStage().position + new Vector3(HeadXOffset, HeadYOffset, HeadZOffset);
+        RefreshRiddleStages();
+    }
+
+    /// <summary>
+    /// Draws each riddle stage of the area again under its anchor, with the first-time pointer
+    /// on the first one whose box can be opened or collected.
+    /// </summary>
+    public void RefreshRiddleStages()
+    {
+        m_riddleCountDowns.Clear();
+        bool pointed = false;
+        foreach (Transform anchor in m_curMapAreaObj.transform)
+        {
+            if (!anchor.name.StartsWith("Riddle"))
+            {
+                continue;
+            }
+            foreach (Transform old in anchor)
+            {
+                GameObject.Destroy(old.gameObject);
+            }
+            int level = anchor.name.Substring("Riddle".Length).ToInt();
+            TimeNumber3D countDown = RefreshRiddleStage(anchor, level);
+            if (countDown != null)
+            {
+                m_riddleCountDowns[level] = countDown;
+            }
+            RiddleManager.LevelState state = RiddleManager.Singleton.GetLevelState(level);
+            bool point = !pointed && (state == RiddleManager.LevelState.CAN_OPEN || state == RiddleManager.LevelState.CAN_GET);
+            pointed |= point;
+            RefreshRiddleFTUE(anchor.GetChild(0), point ? level : -1);
+        }
     }
 
     /// <summary>
@@ -118,8 +162,19 @@ public class MapController
         MapUI.Instance.CheckPopUpWindow(MoveFlow.Enter);
     }
 
+    /// <summary>
+    /// Ticks the countdowns of the opening riddle stages; one that runs out is drawn again.
+    /// </summary>
     public void Update()
     {
+        foreach (KeyValuePair<int, TimeNumber3D> countDown in m_riddleCountDowns)
+        {
+            countDown.Value.SetSecond(RiddleManager.Singleton.GetCountDownLeftTime(countDown.Key));
+        }
+        if (m_riddleCountDowns.Keys.Any(level => RiddleManager.Singleton.GetLevelState(level) != RiddleManager.LevelState.OPENING))
+        {
+            RefreshRiddleStages();
+        }
         OnUpdate();
     }
 

@@ -197,9 +197,12 @@ public class RiddleManager
         return GameEnviroment.Instance.TestRiddleStage > 0;
     }
 
+    /// <summary>
+    /// Draws the map's riddle stages again.
+    /// </summary>
     public void RefreshStages()
     {
-        throw new NotImplementedException("Riddle boxes");
+        MapController.Instance.RefreshRiddleStages();
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class RiddleTests
@@ -15,6 +16,54 @@ public class RiddleTests
         return RiddleManager.Singleton;
     }
 
+    static bool Active(string path)
+    {
+        return UnityEngine.GameObject.Find(path) != null;
+    }
+
+    [Fact]
+    public void BoxOpensCountsDownAcrossARestartAndIsCollectedIntoTheBottomBar()
+    {
+        string data = Host.Start(e => e.TestRiddleStage = 1, Host.Saved("StageStars=3,3", "Coins=100"));
+        Assert.Equal("Riddle4(Clone)", UnityEngine.GameObject.Find("Map/MapArea1/Riddle1").transform.GetChild(0).name);
+        Host.Click("Map/MapArea1/Riddle1");
+        Assert.False(Host.Find<UIButton>("UIRiddle/Stage2").enabled);
+        for (int i = 1; i <= 3; i++)
+        {
+            Host.Click("UIRiddle/Stage" + i);
+        }
+        Assert.True(Active("UIRiddle/FTUEPointer") && Active("UIRiddle/Stage3/Pass"));
+
+        // The first box opens at once: its rewards fly to the bar, are given and shown.
+        Host.Click("UIRiddle/Table/BoxCurrent");
+        Host.Wait(3f);
+        Assert.Equal("x50", Host.Find<UILabel>("UIUnlockItem/Reward1").text);
+        Host.Click("UIUnlockItem/CloseBtn");
+        Assert.Equal(150, PaymentManager.GetInstance().Coins);
+        Assert.Equal(1, GameUserItemManager.Instance.GetItemCount(PurchasedItem.ItemDrawChance));
+        Assert.True(Active("UIRiddleBottom/Item2/Done") && Active("UIRiddle/EmptyBox1"));
+
+        // The second counts down an hour, also on the map after a restart.
+        Host.Click("UIRiddle/Table/BoxCurrent");
+        Host.Wait(2f);
+        Assert.Matches("^(00:59:5.|01:00:00)$", Host.Find<UILabel>("UIRiddle/Table/OpenCountDown").text);
+        Assert.True(Active("UIRiddleBottom/Item4/Timeing"));
+        Host.Start(e => e.TestRiddleStage = 1, data);
+        Assert.Matches("^(00:59:5.|01:00:00)$", Host.Find<TimeNumber3D>("Map/MapArea1/Riddle1/Riddle1(Clone)/NumberTime").text);
+        UnityEngine.PlayerPrefs.SetString("RiddleOpenTime1", (Now - 3600).ToString());
+        Host.Wait(0.1f);
+        Assert.True(Active("Map/MapArea1/Riddle1/Riddle2(Clone)") && Active("Map/MapArea1/Riddle1/RiddlePoint"));
+
+        Host.Click("Map/MapArea1/Riddle1");
+        Host.Click("UIRiddle/Table/BoxCurrent");
+        Host.Wait(2f);
+        Host.Click("UIUnlockItem/CloseBtn");
+        Assert.Equal(250, PaymentManager.GetInstance().Coins);
+        Assert.Equal(20, LocalUser.Current.PetPoint);
+        Assert.Equal(2, RiddleManager.Singleton.GetCurrentRewardProgress());
+        Assert.True(Active("UIRiddleBottom/Item4/Done") && !Active("UIRiddleBottom/Item5/Timeing"));
+    }
+
     [Fact]
     public void LevelStateIsCheckedInOrder()
     {
@@ -23,6 +72,7 @@ public class RiddleTests
         Assert.Equal(RiddleManager.LevelState.OPENING, StartWith("RiddleBox1=1", "RiddleOpenTime1=" + Now).GetLevelState(1));
         Assert.Equal(RiddleManager.LevelState.CAN_GET, StartWith("RiddleBox1=1", "RiddleOpenTime1=" + (Now - 3600)).GetLevelState(1));
         Assert.Equal(RiddleManager.LevelState.CAN_NOT_OPEN, StartWith("StageStars=3,2").GetLevelState(1));
+        Assert.Equal("5/6", Host.Find<FractionNumber3D>("Map/MapArea1/Riddle1/Riddle3(Clone)/NumberStar").text);
         Assert.Equal(RiddleManager.LevelState.LOCKED, StartWith("StageStars=3,3", "RiddleProgress=2").GetLevelState(1));
         Assert.Equal(RiddleManager.LevelState.CAN_OPEN, StartWith("StageStars=3,3", "RiddleProgress=3").GetLevelState(1));
         Assert.Equal(1, RiddleManager.Singleton.CurStageNum);
@@ -51,12 +101,18 @@ public class RiddleTests
     [Fact]
     public void PayingOpensTheBoxAtOnceAndLogsTheGoldAtTheStageSlot()
     {
-        StartWith("Coins=150", "StageStars=3,3,3,3,3,3,3", "RiddleProgress=3,3", "RiddleBox2=1", "RiddleOpenTime2=" + Now);
+        StartWith("Coins=100", "StageStars=" + string.Join(",", new int[14].Select(s => 3)), "RiddleProgress=3,3", "RiddleBox2=1", "RiddleOpenTime2=" + Now);
         RiddleManager.Singleton.CurStageNum = 2;
         LoginState.Instance.PopUpSubWindow(UIWindowManager.Singleton.GetUIWindow<UIRiddleReduceTime>());
         Assert.Equal("120", Host.Find<UILabel>("UIRiddleReduceTime/UnlockGoldTxt").text);
         Assert.Equal("Open the box now for 120 coins", Host.Find<UILabel>("UIRiddleReduceTime/UnlockGoldHintTxt").text);
         Assert.NotNull(Host.Find<UnityEngine.Transform>("UIRiddleReduceTime/FriendBoard8/HeadTag8/FriendHead(Clone)"));
+
+        Host.Click("UIRiddleReduceTime/OpenImmediateBtn");
+        Assert.True(Active("UIStore"));
+        Assert.Equal(100, PaymentManager.GetInstance().Coins);
+        LoginState.Instance.ClosePopUpWindow(true, false);
+        PaymentManager.GetInstance().AddCoins(50, false);
 
         Host.Click("UIRiddleReduceTime/OpenImmediateBtn");
         Assert.Equal(150 - 120 + 150, PaymentManager.GetInstance().Coins);
