@@ -24,11 +24,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying
-        {
-            get { return playing.Length > 0; }
-        }
-
         public bool Play(string animation)
         {
             playing = animation;

@@ -5,6 +5,5 @@ namespace UnityEngine
     {
         public string name;
         public float time;
-        public float speed = 1f;
     }
 }

@@ -10,10 +10,5 @@ namespace UnityEngine
             get { return m_enabled; }
             set { m_enabled = value; }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_enabled && gameObject != null && gameObject.activeInHierarchy; }
-        }
     }
 }

@@ -58,11 +58,6 @@ namespace UnityEngine
             return m_gameObject.GetComponent(type);
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return m_gameObject.GetComponentInChildren<T>();
-        }
-
         public void SendMessage(string methodName, object value = null)
         {
             m_gameObject.SendMessage(methodName, value);

@@ -8,9 +8,6 @@ namespace UnityEngine
     {
         public ContextMenu(string itemName)
         {
-            menuItem = itemName;
         }
-
-        public string menuItem { get; private set; }
     }
 }

@@ -157,24 +157,6 @@ namespace UnityEngine
             return m_components.OfType<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T component = GetComponent<T>();
-            if (component != null)
-            {
-                return component;
-            }
-            foreach (Transform child in transform.Children)
-            {
-                component = child.gameObject.GetComponentInChildren<T>();
-                if (component != null)
-                {
-                    return component;
-                }
-            }
-            return default(T);
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));

@@ -163,10 +163,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DontDestroyOnLoad(Object obj)
-        {
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().Name + ")";

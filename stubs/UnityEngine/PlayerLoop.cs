@@ -14,7 +14,6 @@ namespace UnityEngine
         {
             Time.deltaTime = FrameTime;
             Time.realtimeSinceStartup += FrameTime;
-            Time.frameCount++;
             UnityPlayer.DeliverMessages();
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
             foreach (GameObject root in GameObject.Roots)

@@ -53,13 +53,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out text) && int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            string text;
-            float value;
-            return Values.TryGetValue(key, out text) && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             string text;
@@ -67,11 +60,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value)
-        {
-            SetString(key, value.ToString(CultureInfo.InvariantCulture));
-        }
-
-        public static void SetFloat(string key, float value)
         {
             SetString(key, value.ToString(CultureInfo.InvariantCulture));
         }

@@ -36,11 +36,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path) as T;
-        }
-
         private static GameObject LoadPrefab(string name, string[] lines)
         {
             GameObject prefab = new GameObject(name, false);

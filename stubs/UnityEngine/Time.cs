@@ -6,12 +6,5 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
 
         public static float realtimeSinceStartup { get; internal set; }
-
-        public static float time
-        {
-            get { return realtimeSinceStartup; }
-        }
-
-        public static int frameCount { get; internal set; }
     }
 }

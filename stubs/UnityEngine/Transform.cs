@@ -20,11 +20,6 @@ namespace UnityEngine
             get { return m_children.ToList(); }
         }
 
-        public int childCount
-        {
-            get { return m_children.Count; }
-        }
-
         public Transform GetChild(int index)
         {
             return m_children[index];
@@ -65,16 +60,6 @@ namespace UnityEngine
         {
             m_parent = parent;
             parent.m_children.Add(this);
-        }
-
-        public void SetParent(Transform parent)
-        {
-            this.parent = parent;
-        }
-
-        public Transform root
-        {
-            get { return m_parent == null ? this : m_parent.root; }
         }
 
         public Vector3 position
