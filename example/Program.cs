@@ -43,6 +43,8 @@ public static class Program
             }
         }
         environmentObject.SetActive(true);
+        // The Windows Phone app takes the game's purchases of the WP_MG channel.
+        WP_MGBinding.GetInstance().OnWPPay = new GameObject("WindowsPhoneStore").AddComponent<WindowsPhoneStore>().Pay;
         GameObject applicationObject = new GameObject("Match3Application");
         applicationObject.AddComponent<Match3Application>();
         PlayerLoop.RunFrame();

@@ -28,6 +28,7 @@ public class Match3Application : BaseApplication
         GameEnviroment.Instance.ChannelName = GameEnviroment.Instance.GetChannelName();
         new PaymentManager();
         Initor.InitPayment();
+        PaymentManager.GetInstance().InitPayImplement();
 
         if (GameEnviroment.Instance.AD_Platform != LandeTroADS.AdPlatform.none)
         {

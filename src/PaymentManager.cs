@@ -3,8 +3,8 @@ using GameAnalyticsSDK.Wrapper;
 using UnityEngine;
 
 /// <summary>
-/// The purchase catalogue of the channel and the player's coins (saved as "Coins"). A purchase
-/// the store confirms credits the item's coins and heart cap.
+/// The purchase catalogue of the channel, its payment binding and the player's coins (saved as
+/// "Coins"). A purchase the store confirms credits the item's coins and heart cap.
 /// </summary>
 public class PaymentManager
 {
@@ -45,6 +45,8 @@ public class PaymentManager
 
     public List<PaymentItem> Items = new List<PaymentItem>();
 
+    private PayImplement m_payImplement;
+
     public PaymentManager()
     {
         s_instance = this;
@@ -64,6 +66,43 @@ public class PaymentManager
         PaymentItem item = new PaymentItem { Id = id, Name = name, ProductId = productId, PriceStr = priceStr, Price = price, Coins = coins };
         Items.Add(item);
         return item;
+    }
+
+    /// <summary>
+    /// Picks the binding of PayingMethod, none for a channel without one, and initialises it.
+    /// </summary>
+    public void InitPayImplement()
+    {
+        if (PayingMethod == PurchaseMethod.WP_MG)
+        {
+            m_payImplement = WP_MGBinding.GetInstance();
+        }
+        else if (PayingMethod == PurchaseMethod.Unity_IAP)
+        {
+            m_payImplement = new GameObject("UnityIAPStore").AddComponent<UnityIAPStore>();
+        }
+        if (m_payImplement != null)
+        {
+            m_payImplement.InitPayment();
+        }
+    }
+
+    /// <summary>
+    /// Buys the item through the binding, showing UIWait while the binding asks for it; the
+    /// binding's answer credits it (OnPurchased) or ends the wait.
+    /// </summary>
+    public void Purchase(PaymentItem item)
+    {
+        if (m_payImplement == null)
+        {
+            OnPurchaseFailed("No payment for " + item.ProductId);
+            return;
+        }
+        if (m_payImplement.IsShowWaitUI())
+        {
+            UIWindowManager.Singleton.GetUIWindow<UIWait>().ShowWindow();
+        }
+        m_payImplement.Purchase(item.ProductId, PayingMethod, string.Empty);
     }
 
     public int Coins

@@ -1,7 +1,8 @@
 using GameAnalyticsSDK.Wrapper;
 
 /// <summary>
-/// The gift pack offer: a gift pack of the catalogue (ids 7 and up) with its name and price.
+/// The gift pack offer: a gift pack of the catalogue (ids 7 and up) with its name, price and buy
+/// button.
 /// </summary>
 public class UIGift : UIWindow
 {
@@ -17,6 +18,7 @@ public class UIGift : UIWindow
     public override void OnCreate()
     {
         base.OnCreate();
+        AddButtonClick("BuyBtn", () => PaymentManager.GetInstance().Purchase(m_item));
         AddButtonClick("Close", () => HideWindow(true));
     }
 

@@ -8,7 +8,8 @@ using Xunit;
 
 /// <summary>
 /// Starts the game as the example does: a new scene with the GameEnviroment object (its values
-/// set by the test, as the Inspector would) and the Match3Application object, then frames.
+/// set by the test, as the Inspector would), the Windows Phone app's store and the
+/// Match3Application object, then frames.
 /// </summary>
 public static class Host
 {
@@ -45,6 +46,7 @@ public static class Host
             settings(environment);
         }
         environmentObject.SetActive(true);
+        WP_MGBinding.GetInstance().OnWPPay = new GameObject("WindowsPhoneStore").AddComponent<WindowsPhoneStore>().Pay;
         new GameObject("Match3Application").AddComponent<Match3Application>();
         PlayerLoop.RunFrame();
         return dataPath;

@@ -31,12 +31,14 @@ public class PaymentTests
     }
 
     [Fact]
-    public void MGPaymentCallbacksCreditTheBranchsItemAndEndTheWait()
+    public void MGStoreBuyPaidByTheAppCreditsTheBranchsItemAndCallbacksEndTheWait()
     {
         Host.Start(e => e.ChannelName = "MG");
         UIWait wait = UIWindowManager.Singleton.GetUIWindow<UIWait>();
 
-        wait.ShowWindow();
+        LoginState.Instance.PopUpStoreUI(UIStore.StoreTab.COIN);
+        Host.Click("UIStore/Item3/BuyBtn");
+        Assert.True(wait.Visible);
         WP_MGBinding.GetInstance().OnPaySuc("DB9C940E56140FA");
         Assert.Equal(1300, PaymentManager.GetInstance().Coins);
         Assert.Equal(6, HeartManager.MaxHeartCount);
@@ -51,6 +53,44 @@ public class PaymentTests
         wait.ShowWindow();
         WP_MGBinding.GetInstance().OnPayCanceled();
         Assert.False(wait.Visible);
+    }
+
+    [Fact]
+    public void StoreOpenedFromTheLuckyDrawListsTheCoinPacksAndABuyEndsUnpaid()
+    {
+        Host.Start(e => e.ChannelName = "MG", Host.Saved("Coins=30"));
+        LoginState.Instance.PopUpWindow(UIWindowManager.Singleton.GetUIWindow<UIActivityDraw>());
+        Host.Click("UIActivityDraw/DrawTrans/DrawBtn");
+        Assert.Equal("100 gold coins", Host.Find<UILabel>("UIStore/Item1/Name").text);
+        Assert.Equal("$74.00", Host.Find<UILabel>("UIStore/Item6/Price").text);
+        Assert.Null(Host.Find<UILabel>("UIStore/Item0/Name"));
+
+        Host.Click("UIStore/Item2/BuyBtn");
+        UIWait wait = UIWindowManager.Singleton.GetUIWindow<UIWait>();
+        Assert.True(wait.Visible);
+        Host.Wait(1f);
+        Assert.False(wait.Visible);
+        Assert.Equal(30, PaymentManager.GetInstance().Coins);
+        Host.Click("UIStore/Close");
+        Assert.False(UIWindowManager.Singleton.GetUIWindow<UIStore>().Visible);
+    }
+
+    [Fact]
+    public void UnityIAPBuyFailsOnTheNextFrameAndAChannelWithoutBindingFailsAtOnce()
+    {
+        Host.Start();
+        UIWait wait = UIWindowManager.Singleton.GetUIWindow<UIWait>();
+        PaymentManager.GetInstance().Purchase(Item(3));
+        Assert.True(wait.Visible);
+        Host.Wait(0.1f);
+        Assert.False(wait.Visible);
+
+        Host.Start(e => e.ChannelName = "AE");
+        wait = UIWindowManager.Singleton.GetUIWindow<UIWait>();
+        wait.ShowWindow();
+        PaymentManager.GetInstance().Purchase(Item(3));
+        Assert.False(wait.Visible);
+        Assert.Equal(0, PaymentManager.GetInstance().Coins);
     }
 
     [Fact]

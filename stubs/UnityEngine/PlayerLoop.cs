@@ -14,6 +14,7 @@ namespace UnityEngine
         {
             Time.deltaTime = FrameTime;
             Time.realtimeSinceStartup += FrameTime;
+            Time.frameCount++;
             UnityPlayer.DeliverMessages();
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
             foreach (GameObject root in GameObject.Roots)

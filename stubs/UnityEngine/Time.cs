@@ -6,5 +6,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
 
         public static float realtimeSinceStartup { get; internal set; }
+
+        public static int frameCount { get; internal set; }
     }
 }
