@@ -47,8 +47,12 @@ public class RiddleManager
     /// </summary>
     public int CurStageNum;
 
+    /// <summary>
+    /// The sub-level (1 to 3) of the current stage the player plays.
+    /// </summary>
+    public int CurSubLevel;
+
     List<RuleData> m_rules = new List<RuleData>();
-    int m_curSubLevel;
 
     public RiddleManager()
     {
@@ -169,12 +173,9 @@ public class RiddleManager
         s3 = stars[(stage - 1) * 3 + 2];
     }
 
-    /// <summary>
-    /// The sub-level (1 to 3) of the current stage the player plays.
-    /// </summary>
     public void EnterSubLevel(int sub)
     {
-        m_curSubLevel = sub;
+        CurSubLevel = sub;
     }
 
     /// <summary>
@@ -183,9 +184,9 @@ public class RiddleManager
     /// </summary>
     public void PassCurrentSubLevel(int stars, int score)
     {
-        int index = (CurStageNum - 1) * 3 + m_curSubLevel - 1;
+        int index = (CurStageNum - 1) * 3 + CurSubLevel - 1;
         LocalUser.Current.RiddleStars[index] = Math.Max(LocalUser.Current.RiddleStars[index], Math.Clamp(stars, 0, 3));
-        if (LocalUser.Current.RiddleProgress[CurStageNum - 1] == m_curSubLevel - 1)
+        if (LocalUser.Current.RiddleProgress[CurStageNum - 1] == CurSubLevel - 1)
         {
             LocalUser.Current.RiddleProgress[CurStageNum - 1]++;
         }

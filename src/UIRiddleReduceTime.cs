@@ -85,6 +85,8 @@ public class UIRiddleReduceTime : UIWindow
     public override void OnHide()
     {
         base.OnHide();
+        // UIRiddle.OnReduceTime dimmed the bottom bar when it opened this window.
+        UIRiddle.Back();
         // Heads are cloned on every show, so they are destroyed on hide to keep them from piling
         // up across openings.
         for (int i = 0; i < m_frientHead.Count; i++)

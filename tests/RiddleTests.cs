@@ -103,7 +103,9 @@ public class RiddleTests
     {
         StartWith("Coins=100", "StageStars=" + string.Join(",", new int[14].Select(s => 3)), "RiddleProgress=3,3", "RiddleBox2=1", "RiddleOpenTime2=" + Now);
         RiddleManager.Singleton.CurStageNum = 2;
-        LoginState.Instance.PopUpSubWindow(UIWindowManager.Singleton.GetUIWindow<UIRiddleReduceTime>());
+        UIWindowManager.Singleton.GetUIWindow<UIRiddle>().ShowWindow();
+        Host.Click("UIRiddle/Table/BoxCurrent");
+        Assert.True(Active("UIRiddleBottom/DarkScreen"));
         Assert.Equal("120", Host.Find<UILabel>("UIRiddleReduceTime/UnlockGoldTxt").text);
         Assert.Equal("Open the box now for 120 coins", Host.Find<UILabel>("UIRiddleReduceTime/UnlockGoldHintTxt").text);
         Assert.NotNull(Host.Find<UnityEngine.Transform>("UIRiddleReduceTime/FriendBoard8/HeadTag8/FriendHead(Clone)"));
@@ -121,6 +123,28 @@ public class RiddleTests
         Assert.Equal(1, GameUserItemManager.Instance.GetItemCount(PurchasedItem.ItemDrawChance));
         Assert.Equal(RiddleManager.LevelState.CAN_OPEN, RiddleManager.Singleton.GetLevelState(2));
         Assert.Null(UnityEngine.GameObject.Find("UIRiddleReduceTime"));
+        Assert.False(Active("UIRiddleBottom/DarkScreen"));
+    }
+
+    [Fact]
+    public void AskingAFriendSavesTheRequestOnTheServerAndTurnsTheButtonOff()
+    {
+        string data = Host.Saved("StageStars=3,3", "RiddleProgress=3", "RiddleBox1=1", "RiddleOpenTime1=" + Now);
+        File.WriteAllText(Path.Combine(data, "GameServer.json"), "{\"Friends\": [{\"FriendUserId\": \"f1\", \"DisplayName\": \"Bob\"}, {\"FriendUserId\": \"f2\", \"DisplayName\": \"Eve\"}]}");
+        Host.Start(null, data);
+        Host.Click("Map/MapArea1/Riddle1");
+        Host.Click("UIRiddle/Table/BoxCurrent");
+        Host.Click("UIRiddleReduceTime/AskFriendHelpBtn");
+        Assert.Equal("Eve", Host.Find<UILabel>("UIFriendsRequest/Friend2/NameLabel").text);
+
+        Host.Click("UIFriendsRequest/Friend2/AskBtn");
+        Assert.False(Host.Find<UIButton>("UIFriendsRequest/Friend2/AskBtn").isEnabled);
+        Assert.True(Host.Find<UIButton>("UIFriendsRequest/Friend1/AskBtn").isEnabled);
+        Assert.Equal(new[] { "f2" }, Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(data, "GameServer.json")))["RiddleRequests"]["1"].ToObject<string[]>());
+
+        Host.Start(null, data);
+        LoginState.Instance.PopUpWindow(UIWindowManager.Singleton.GetUIWindow<UIFriendsRequest>());
+        Assert.False(Host.Find<UIButton>("UIFriendsRequest/Friend2/AskBtn").isEnabled);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for the game server's data store. It answers from GameServer.json in the persistent
 // data folder (this week's ranking, users' public data, friends, the friends who helped on each
-// riddle stage, server flags) and writes it back when a user's public data is saved.
+// riddle stage, server flags) and writes it back when a user's public data is saved or a friend is
+// asked for help.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +24,9 @@ public class CloudStore
 
     /// <summary>The ids of the friends who helped, per riddle stage.</summary>
     public Dictionary<int, List<string>> RiddleHelpers = new Dictionary<int, List<string>>();
+
+    /// <summary>The ids of the friends asked for help, per riddle stage.</summary>
+    public Dictionary<int, List<string>> RiddleRequests = new Dictionary<int, List<string>>();
 
     public Dictionary<string, string> Flags = new Dictionary<string, string>();
 
@@ -48,6 +52,19 @@ public class CloudStore
     {
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(FilePath, JsonConvert.SerializeObject(this, Formatting.Indented));
+    }
+
+    /// <summary>
+    /// Sends the friend a request to help on the riddle stage.
+    /// </summary>
+    public void AskRiddleHelp(int stage, string friendUserId)
+    {
+        if (!RiddleRequests.ContainsKey(stage))
+        {
+            RiddleRequests[stage] = new List<string>();
+        }
+        RiddleRequests[stage].Add(friendUserId);
+        Save();
     }
 
     /// <summary>
