@@ -4,6 +4,7 @@
 //   click PATH     clicks the button of the active object at PATH, e.g. UIActivityDraw/DrawTrans/DrawBtn
 //   wait SECONDS   runs frames for that long, at real-time pace
 //   screen         prints every active node of the scene with what its components show
+//   pause, resume  sends the app to the background and brings it back (OnApplicationPause)
 //   quit           ends the program
 using System;
 using System.Diagnostics;
@@ -67,12 +68,16 @@ public static class Program
                         Print(root.transform, 0);
                     }
                     break;
+                case "pause":
+                case "resume":
+                    PlayerLoop.Pause(command[0] == "pause");
+                    break;
                 case "quit":
                     return;
                 case "":
                     break;
                 default:
-                    Console.WriteLine("commands: click PATH, wait SECONDS, screen, quit");
+                    Console.WriteLine("commands: click PATH, wait SECONDS, screen, pause, resume, quit");
                     break;
             }
         }

@@ -151,13 +151,10 @@ public class GPPluginNewBinding : MonoBehaviour
             {
                 m_points = DB.GetStringArray("AdjustPoints").ToList();
             }
-            if (m_points.Count > 0)
-            {
-                if (m_points.Contains(str))
-                    return;
-                m_points.Add(str);
-                DB.SetStringArray("AdjustPoints", m_points.ToArray());
-            }
+            if (m_points.Contains(str))
+                return;
+            m_points.Add(str);
+            DB.SetStringArray("AdjustPoints", m_points.ToArray());
             _plugin.Call("TrackEvent", str);
         }
         catch { Debug.Log("Track Adjust Error"); }

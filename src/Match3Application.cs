@@ -59,7 +59,7 @@ public class Match3Application : BaseApplication
 
     /// <summary>
     /// Leaving the game pauses the trackers and the ads; coming back shows the full-screen ad,
-    /// unless SkipNextAdPop asked to skip it once.
+    /// unless SkipNextAdPop asked to skip it once or the player bought the removal of ads.
     /// </summary>
     void OnApplicationPause(bool pause)
     {
@@ -81,7 +81,7 @@ public class Match3Application : BaseApplication
         {
             SkipNextAdPop = false;
         }
-        else
+        else if (!PaymentManager.PurchaseCloseAd())
         {
             GlobalVars.Ads.ShowFullScreenAD(FullScreenADPos.SwithIn);
         }

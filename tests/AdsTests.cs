@@ -39,9 +39,9 @@ public class AdsTests : IDisposable
         return LandeTroADS.Instance.FindState(type, state);
     }
 
-    private static void StartLandeTro()
+    private static void StartLandeTro(string dataPath = null)
     {
-        Host.Start(e => e.SetAdParameters(LandeTroADS.AdPlatform.upltv, "a1", "", "i1", "v1", "", ""), null, RuntimePlatform.Android);
+        Host.Start(e => e.SetAdParameters(LandeTroADS.AdPlatform.upltv, "a1", "", "i1", "v1", "", ""), dataPath, RuntimePlatform.Android);
     }
 
     private static void StartGP(Action<GameEnviroment> settings = null, string dataPath = null)
@@ -51,7 +51,7 @@ public class AdsTests : IDisposable
 
     private static void Pause(bool pause)
     {
-        GameObject.Find("Match3Application").SendMessage("OnApplicationPause", pause);
+        PlayerLoop.Pause(pause);
     }
 
     [Fact]
@@ -86,6 +86,14 @@ public class AdsTests : IDisposable
         Pause(false);
         Assert.DoesNotContain("show ad", Log());
         Assert.False(Match3Application.Singleton.SkipNextAdPop);
+
+        // With the removal of ads bought, coming back shows no ad, though LandeTro's show does not check it.
+        StartLandeTro(Host.Saved("RemoveAD=1"));
+        Pause(true);
+        Pause(false);
+        log = Log();
+        Assert.Contains("ADManager: onResume", log);
+        Assert.DoesNotContain("show ad", log);
     }
 
     [Fact]
@@ -102,6 +110,16 @@ public class AdsTests : IDisposable
         string log = Log();
         Assert.Contains("GPPluginBridge com.landetro.appgobinder: PlayVideo", log);
         Assert.Contains("GPPluginBridge com.landetro.appgobinder: ShowInterstitialWin", log);
+    }
+
+    [Fact]
+    public void GPTrackSendsAPointOnceAndSavesIt()
+    {
+        string data = Host.Start(null, null, RuntimePlatform.Android);
+        GPPluginNewBinding.GetInstance().Track("ev1");
+        GPPluginNewBinding.GetInstance().Track("ev1");
+        Assert.Single(Regex.Matches(Log(), "TrackEvent ev1"));
+        Assert.Contains("AdjustPoints=ev1", File.ReadAllText(Path.Combine(data, "PlayerPrefs.txt")));
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Part of the engine stand-in: the player loop. Each frame advances Time, delivers the plugins'
 // queued UnitySendMessage calls and calls Awake/Start once and Update on every active
-// MonoBehaviour of the scene.
+// MonoBehaviour of the scene; Pause delivers OnApplicationPause as the player does when the app
+// goes to the background and comes back.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -39,6 +40,21 @@ namespace UnityEngine
             {
                 RunFrame();
             }
+        }
+
+        /// <summary>Sends OnApplicationPause(pause) to every active object of the scene, then runs a frame.</summary>
+        public static void Pause(bool pause)
+        {
+            List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+            foreach (GameObject root in GameObject.Roots)
+            {
+                Collect(root, behaviours);
+            }
+            foreach (GameObject gameObject in behaviours.Select(b => b.gameObject).Distinct())
+            {
+                gameObject.SendMessage("OnApplicationPause", pause);
+            }
+            RunFrame();
         }
 
         private static void Collect(GameObject gameObject, List<MonoBehaviour> behaviours)
