@@ -17,12 +17,7 @@ namespace UnityEngine
             Time.realtimeSinceStartup += FrameTime;
             Time.frameCount++;
             UnityPlayer.DeliverMessages();
-            List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-            foreach (GameObject root in GameObject.Roots)
-            {
-                Collect(root, behaviours);
-            }
-            foreach (MonoBehaviour behaviour in behaviours)
+            foreach (MonoBehaviour behaviour in Behaviours())
             {
                 if (behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                 {
@@ -45,16 +40,21 @@ namespace UnityEngine
         /// <summary>Sends OnApplicationPause(pause) to every active object of the scene, then runs a frame.</summary>
         public static void Pause(bool pause)
         {
+            foreach (GameObject gameObject in Behaviours().Select(b => b.gameObject).Distinct())
+            {
+                gameObject.SendMessage("OnApplicationPause", pause);
+            }
+            RunFrame();
+        }
+
+        private static List<MonoBehaviour> Behaviours()
+        {
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
             foreach (GameObject root in GameObject.Roots)
             {
                 Collect(root, behaviours);
             }
-            foreach (GameObject gameObject in behaviours.Select(b => b.gameObject).Distinct())
-            {
-                gameObject.SendMessage("OnApplicationPause", pause);
-            }
-            RunFrame();
+            return behaviours;
         }
 
         private static void Collect(GameObject gameObject, List<MonoBehaviour> behaviours)
