@@ -148,10 +148,11 @@ public class CookyMapController : MapController
             return;
         }
         base.RefreshRiddleFTUE(riddle, stage);
-        // A stage of -1 removes the first-time help pointer and draws no new one.
+        // A stage of -1 removes the first-time help pointer, which sits under the riddle's parent,
+        // and draws no new one.
         if (stage == -1)
         {
-            Transform ftueHelp = riddle.Find("RiddlePoint");
+            Transform ftueHelp = riddle.parent.Find("RiddlePoint");
             if (ftueHelp != null)
             {
                 GameObject.Destroy(ftueHelp.gameObject);

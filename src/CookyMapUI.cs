@@ -56,8 +56,7 @@ public class CookyMapUI : MapUI
                     GA_Wrapper.AddResourceEvent(GAResourceFlowType.Source, "Coins", givenGold, "Func", "BindToFacebook");
                     GA_Wrapper.AddDesignEvent("GetFreeCoins:Connect To Facebook", givenGold);
                 }
-                // This reward event always reports 100, whatever amount was actually added.
-                TDGAVirtualCurrency.OnReward(100.0, "BindToFacebook");
+                TDGAVirtualCurrency.OnReward(givenGold, "BindToFacebook");
             }
             // The base pop-up check still runs after the gift and reward checks.
             CheckPopUpWindow();

@@ -158,9 +158,9 @@ public class CustomConfig
             CapsConfig.MapAreaEndPoszArray = new float[array.Length];
             for (int i = 0; i < CapsConfig.MapAreaEndPoszArray.Length; i++)
             {
-                // Convert.ToSingle uses the current culture and throws on text that is not a
-                // number.
-                CapsConfig.MapAreaEndPoszArray[i] = System.Convert.ToSingle(array[i]);
+                // The values are read with a '.' decimal point whatever the device's culture, and
+                // text that is not a number throws.
+                CapsConfig.MapAreaEndPoszArray[i] = System.Convert.ToSingle(array[i], System.Globalization.CultureInfo.InvariantCulture);
             }
         }
     }

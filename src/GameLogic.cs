@@ -271,6 +271,7 @@ public partial class GameLogic
 		else
 		{
 			showing = m_freeNumberList.FirstOrDefault();
+			m_freeNumberList.Remove(showing);
 		}
 		showing.SetNumber(number, x, y, color);
 		m_showingNumberEffectList.Add(showing);
@@ -615,7 +616,7 @@ public partial class GameLogic
 						{
 							m_gridBackImage[from.x, from.y].layer5.spriteName = "Transporter1";
 							m_gridBackImage[from.x, from.y].transporter = UnityEngine.Object.Instantiate(auto) as GameObject;
-							if (from.x == next.x || next.y == to.y)
+							if (from.x == next.x || from.y == next.y)
 							{
 								if (from.x == next.x - 1)
 								{

@@ -150,10 +150,9 @@ public class LandeTroADS : MBSingleton<LandeTroADS> {
                 m_adParameters[sdk][type].state = AdState.Error;
                 OnAdError(sdk, type);
                 break;
-            // Reward only records the state; OnAdReward is not called here, so the OnReward event
-            // is not raised from this path.
             case "10007":
                 m_adParameters[sdk][type].state = AdState.Reward;
+                OnAdReward(sdk, type);
                 break;
         }
     }
@@ -295,12 +294,11 @@ public class LandeTroADS : MBSingleton<LandeTroADS> {
     {
         if (m_sdkParameters.ContainsKey(sdk) == false)
             return;
-        if (m_adParameters[sdk].ContainsKey(adtype) == false)
+        if (m_adParameters.ContainsKey(sdk) == false || m_adParameters[sdk].ContainsKey(adtype) == false)
             return;
-        // A request older than 30 seconds is treated as lost and the state is cleared. This also
-        // clears a Loaded state, so an ad loaded more than 30 seconds after its request is
-        // requested again.
-        if (Timer.GetSysTimeSinceStartUp() - m_adParameters[sdk][adtype].requestStartTime > 30.0f)
+        // A request older than 30 seconds is treated as lost and the state is cleared; a loaded ad
+        // is kept.
+        if (m_adParameters[sdk][adtype].state == AdState.Requesting && Timer.GetSysTimeSinceStartUp() - m_adParameters[sdk][adtype].requestStartTime > 30.0f)
         {
             m_adParameters[sdk][adtype].state = AdState.None;
         }

@@ -110,11 +110,11 @@ public class LandeTroAdapter : AdsAdapter
 	}
 
     /// <summary>
-    /// Gift availability is judged by loaded interstitials, while ShowGiftAd plays a video.
+    /// Gift availability is judged by loaded videos, as ShowGiftAd plays a video.
     /// </summary>
     public override bool DoIsGiftAdAvailable()
     {
-		return LandeTroADS.Instance.FindState(LandeTroADS.AdType.Insert, LandeTroADS.AdState.Loaded);
+		return LandeTroADS.Instance.FindState(LandeTroADS.AdType.Video, LandeTroADS.AdState.Loaded);
     }
 
 	public override bool DoCanPlayVideo ()

@@ -341,9 +341,8 @@ public class UIActivityDraw : UIWindow
             m_luckyDraw = true;
         }
 
-        // The shown worth is twice the sell price times the spin count, while OnSell pays only the
-        // sell price times the spin count.
-        m_worth.text = (m_randReward.sellPrice * 2 * m_drawMultipleTime).ToString();
+        // The shown worth is what OnSell pays: the sell price times the spin count.
+        m_worth.text = (m_randReward.sellPrice * m_drawMultipleTime).ToString();
 
         // Gold prizes and draw tickets cannot be sold, so the sell controls are hidden for them.
         if (item.Type == GameRewardType.Gold || item.ItemId == PurchasedItem.ItemDrawChance)
@@ -448,11 +447,11 @@ public class UIActivityDraw : UIWindow
 
         if (GameEnviroment.Instance.EnableGA)
         {
-            GA_Wrapper.AddDesignEvent("Gamb:SellItem", m_randReward.sellPrice);
-            GA_Wrapper.AddResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coins", m_randReward.sellPrice, "Gamb", "SellGambItem");
+            GA_Wrapper.AddDesignEvent("Gamb:SellItem", value.Value);
+            GA_Wrapper.AddResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coins", value.Value, "Gamb", "SellGambItem");
         }
 
-        TDGAVirtualCurrency.OnReward(m_randReward.sellPrice, "GambSell");
+        TDGAVirtualCurrency.OnReward(value.Value, "GambSell");
         HudManager.Instance.PlayFlyRewards(reward, m_rewardTrans.Find("Item/Icon"), () =>
         {
             m_getBtn.isEnabled = true;
@@ -588,15 +587,15 @@ public class UIActivityDraw : UIWindow
 
     public static bool CanWatchVideo()
     {
-        // With no stored tick, only ad availability matters. Once a tick exists, only the one-hour
-        // cooldown is checked and ad availability is not.
+        // With no stored tick, only ad availability matters. Once a tick exists, the one-hour
+        // cooldown must also have passed.
         if (!DB.HasKey(LuckyDrawWatchVideoTick))
             return GlobalVars.Ads.CanPlayVideo();
 
         long tick = DB.GetLong(LuckyDrawWatchVideoTick);
         long leftTime = tick + WatchVideoTime - DateTime.Now.Ticks;
 
-        return leftTime <= 0;
+        return leftTime <= 0 && GlobalVars.Ads.CanPlayVideo();
     }
 
     public static void CheckEnterGame()

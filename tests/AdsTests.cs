@@ -213,15 +213,34 @@ public class AdsTests : IDisposable
     {
         StartLandeTro();
         Host.Wait(0.1f);
+        int rewards = 0;
+        LandeTroADS.Instance.OnReward += (sdk, type) => rewards++;
         var codes = new[] { ("10003", LandeTroADS.AdState.Click), ("10004", LandeTroADS.AdState.Played), ("10099", LandeTroADS.AdState.Played), ("10007", LandeTroADS.AdState.Reward), ("10002", LandeTroADS.AdState.Loaded), ("10005", LandeTroADS.AdState.Requesting) };
         foreach (var (code, state) in codes)
         {
             Send("AdCallback", "upltv|0|" + code + "|m");
             Assert.True(Has(LandeTroADS.AdType.Insert, state), code);
         }
+        Assert.Equal(1, rewards);
         // A cancel is recorded, then the next ad is requested at once.
         Assert.Contains("ADManager: LoadInterstitial upltv", Log().Split("Insert cancel!")[1]);
         PlayerLoop.RunFrame();
+        Assert.True(Has(LandeTroADS.AdType.Insert, LandeTroADS.AdState.Loaded));
+    }
+
+    [Fact]
+    public void LandeTroGiftNeedsAVideoAndLoadsKeepReadyAdsAndSkipPlatformsWithoutIds()
+    {
+        Host.Start(e => e.SetAdParameters(LandeTroADS.AdPlatform.upltv, "a1", "", "i1", "", "", ""), null, RuntimePlatform.Android);
+        Host.Wait(31f);
+        Assert.True(Has(LandeTroADS.AdType.Insert, LandeTroADS.AdState.Loaded));
+        Assert.False(GlobalVars.Ads.IsGiftAdAvailable());
+
+        LandeTroADS.Instance.SetAdPlatorm(LandeTroADS.AdPlatform.ledou);
+        LandeTroADS.Instance.SetAppId(LandeTroADS.AdPlatform.ledou, "a2");
+        Log();
+        LandeTroADS.Instance.LoadInterstitialAd();
+        Assert.DoesNotContain("ADManager: LoadInterstitial", Log());
         Assert.True(Has(LandeTroADS.AdType.Insert, LandeTroADS.AdState.Loaded));
     }
 

@@ -115,7 +115,7 @@ public class LuckyDrawTests
         Assert.Equal(coins -= 105, Coins);
         ActivityManager.ActivityLuckyDrawReward reward = ActivityManager.Singleton.GetLuckyDrawRewardData()[sec[2]];
         Assert.Equal(sec[2], Spin());
-        Assert.Equal((reward.sellPrice * 6).ToString(), Host.Find<UILabel>(W + "RewardTrans/Sell/WorthGold").text);
+        Assert.Equal((reward.sellPrice * 3).ToString(), Host.Find<UILabel>(W + "RewardTrans/Sell/WorthGold").text);
         Host.Click(W + "RewardTrans/SellBtn");
         Host.Wait(2f);
         Assert.Equal(coins + reward.sellPrice * 3, Coins);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -107,6 +108,22 @@ public class PaymentTests
 
         Host.Start(e => e.CurSkin = SkinName.CandyWorld);
         Assert.Equal("1.0.3115", CustomConfig.GAVersion);
+
+        // A device whose culture writes decimals with a comma reads the same values.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Host.Start();
+            Assert.Equal(new[] { 120.5f, 260f }, CapsConfig.MapAreaEndPoszArray);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

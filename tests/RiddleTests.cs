@@ -53,6 +53,8 @@ public class RiddleTests
         UnityEngine.PlayerPrefs.SetString("RiddleOpenTime1", (Now - 3600).ToString());
         Host.Wait(0.1f);
         Assert.True(Active("Map/MapArea1/Riddle1/Riddle2(Clone)") && Active("Map/MapArea1/Riddle1/RiddlePoint"));
+        MapController.Instance.RefreshRiddleFTUE(UnityEngine.GameObject.Find("Map/MapArea1/Riddle1").transform.GetChild(0), -1);
+        Assert.False(Active("Map/MapArea1/Riddle1/RiddlePoint"));
 
         Host.Click("Map/MapArea1/Riddle1");
         Host.Click("UIRiddle/Table/BoxCurrent");
