@@ -111,20 +111,20 @@ public class GameEnviroment : MonoBehaviour
 
 	public void OnValidate()
 	{
-		string text = Application.dataPath.Replace("ClientProject/Assets", string.Empty);
-		this.LibPath = text + "Libs\\";
-		this.ProjectPath = text;
+		string rootPath = Application.dataPath.Replace("ClientProject/Assets", string.Empty);
+		this.LibPath = rootPath + "Libs\\";
+		this.ProjectPath = rootPath;
 	}
 
 	public void OpenMarket()
 	{
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
-				using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+				using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 				{
-					androidJavaObject.Call("goToMarket", new object[0]);
+					activity.Call("goToMarket");
 				}
 			}
 		}
@@ -136,30 +136,23 @@ public class GameEnviroment : MonoBehaviour
 		{
 			if (Application.platform == RuntimePlatform.Android)
 			{
-				AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				if (androidJavaClass == null)
+				AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+				if (unityPlayer == null)
 				{
 					return string.Empty;
 				}
-				AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-				AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>("getPackageName", new object[0]);
-				AndroidJavaObject androidJavaObject3 = androidJavaObject.Call<AndroidJavaObject>("getPackageManager", new object[0]);
-				string arg = androidJavaObject2.Call<string>("toString", new object[0]);
-				int arg2 = 128;
-				AndroidJavaObject androidJavaObject4 = androidJavaObject3.Call<AndroidJavaObject>("getApplicationInfo", new object[2]
-				{
-					arg,
-					arg2
-				});
-				string text = androidJavaObject4.Get<AndroidJavaObject>("metaData").Call<string>("getString", new object[1]
-				{
-					"LandeTro_Channel"
-				});
-				if (string.IsNullOrEmpty(text))
+				AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+				AndroidJavaObject packageName = activity.Call<AndroidJavaObject>("getPackageName");
+				AndroidJavaObject packageManager = activity.Call<AndroidJavaObject>("getPackageManager");
+				string packageNameText = packageName.Call<string>("toString");
+				int getMetaDataFlag = 128;
+				AndroidJavaObject applicationInfo = packageManager.Call<AndroidJavaObject>("getApplicationInfo", packageNameText, getMetaDataFlag);
+				string channel = applicationInfo.Get<AndroidJavaObject>("metaData").Call<string>("getString", "LandeTro_Channel");
+				if (string.IsNullOrEmpty(channel))
 				{
 					return GameEnviroment.Instance.ChannelName;
 				}
-				return text;
+				return channel;
 			}
 			else
 			{
@@ -225,22 +218,14 @@ public class GameEnviroment : MonoBehaviour
 
 	public string GetMetaStringAndroid(string key)
 	{
-		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>("getPackageName", new object[0]);
-		AndroidJavaObject androidJavaObject3 = androidJavaObject.Call<AndroidJavaObject>("getPackageManager", new object[0]);
-		string arg = androidJavaObject2.Call<string>("toString", new object[0]);
-		int arg2 = 128;
-		AndroidJavaObject androidJavaObject4 = androidJavaObject3.Call<AndroidJavaObject>("getApplicationInfo", new object[2]
-		{
-			arg,
-			arg2
-		});
-		string result = androidJavaObject4.Get<AndroidJavaObject>("metaData").Call<string>("getString", new object[1]
-		{
-			key
-		});
-		return result;
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject packageName = activity.Call<AndroidJavaObject>("getPackageName");
+		AndroidJavaObject packageManager = activity.Call<AndroidJavaObject>("getPackageManager");
+		string packageNameText = packageName.Call<string>("toString");
+		int getMetaDataFlag = 128;
+		AndroidJavaObject applicationInfo = packageManager.Call<AndroidJavaObject>("getApplicationInfo", packageNameText, getMetaDataFlag);
+		return applicationInfo.Get<AndroidJavaObject>("metaData").Call<string>("getString", key);
 	}
 
 	public void ClearADParameters()
