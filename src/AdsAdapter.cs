@@ -11,16 +11,16 @@ public class UIWeekRankList : UIWindow
 	public override void OnCreate()
 	{
 		base.OnCreate();
-		UnityEngine.GameObject gameObject = base.GetChildComponent<UnityEngine.Transform>("RankItem1").gameObject;
+		UnityEngine.GameObject firstRow = base.GetChildComponent<UnityEngine.Transform>("RankItem1").gameObject;
 		// Rows are cloned from RankItem1 and named RankItem2 through RankItem100. DisplayList
 		// finds them by these names, so the count must match its loop limit of 100.
 		for (int i = 2; i <= 100; i++)
 		{
-			UnityEngine.GameObject gameObject2 = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(gameObject);
-			gameObject2.transform.parent = gameObject.transform.parent;
-			gameObject2.transform.localScale = gameObject.transform.localScale;
-			gameObject2.transform.localPosition = gameObject.transform.localPosition;
-			gameObject2.name = "RankItem" + i;
+			UnityEngine.GameObject row = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(firstRow);
+			row.transform.parent = firstRow.transform.parent;
+			row.transform.localScale = firstRow.transform.localScale;
+			row.transform.localPosition = firstRow.transform.localPosition;
+			row.name = "RankItem" + i;
 		}
 		this.m_myRankItem = base.GetChildComponent<UnityEngine.Transform>("RankItemMySelf");
 		this.m_clipPanel = base.GetChildComponent<UnityEngine.Transform>("ClipPanel");
@@ -45,40 +45,40 @@ public class UIWeekRankList : UIWindow
 		{
 			if (i <= 99)
 			{
-				UnityEngine.Transform transform = listTrans.Find("RankItem" + (i + 1));
+				UnityEngine.Transform row = listTrans.Find("RankItem" + (i + 1));
 				// Slots past the end of the list are hidden. An empty list hides every row.
 				if (i > list.Count - 1)
 				{
-					transform.gameObject.SetActive(false);
+					row.gameObject.SetActive(false);
 				}
 				else if (i == CloudStore.Instance.ChallengeWeekRank - 1)
 				{
 					// The player's own row is hidden in the list and drawn into the pinned item
 					// instead, so it does not show twice.
-					transform.gameObject.SetActive(false);
+					row.gameObject.SetActive(false);
 					this.RefreshRankItem(myRankItem, CloudStore.Instance.ChallengeWeekRank, list[i].UserName, list[i].Reputation, list[i].Head);
 				}
 				else
 				{
-					transform.gameObject.SetActive(true);
+					row.gameObject.SetActive(true);
 					// Rows sit 52 units apart, starting at y = 185 for rank 1. OnUpdate uses the
 					// same spacing to line the pinned row up with its slot.
-					UI_Extensions.LocalPositionY(transform, (float)(185 - i * 52));
-					UIButton uibutton = UIToolkits.FindComponent<UIButton>(transform.transform, "GoodJobBtn");
+					UI_Extensions.LocalPositionY(row, 185 - i * 52);
+					UIButton goodJobBtn = UIToolkits.FindComponent<UIButton>(row, "GoodJobBtn");
 					if (list.Count > i)
 					{
 						// The index is copied so each closure keeps its own row. Capturing i
 						// directly would leave every delegate reading the final loop value.
 						int tmpindex = i;
-						UIToolkits.AddChildComponentMouseClick(transform.gameObject, delegate
+						UIToolkits.AddChildComponentMouseClick(row.gameObject, delegate
 						{
 							UIWindowManager.Singleton.GetUIWindow<UIUserInfo>().ShowDetailsByUserId(list[tmpindex].UserId, list[tmpindex].UserName, list[tmpindex].Head);
 						});
 						if (LocalUser.Current.CanSentiment(list[tmpindex].UserId))
 						{
-							uibutton.isEnabled = true;
-							uibutton.gameObject.SetActive(true);
-							UIToolkits.AddChildComponentMouseClick(uibutton.gameObject, delegate
+							goodJobBtn.isEnabled = true;
+							goodJobBtn.gameObject.SetActive(true);
+							UIToolkits.AddChildComponentMouseClick(goodJobBtn.gameObject, delegate
 							{
 								if (!LocalUser.Current.CanSentiment(list[tmpindex].UserId))
 								{
@@ -91,8 +91,8 @@ public class UIWeekRankList : UIWindow
 								});
 								LocalUser.Current.GameStatistics.TotalSentiment++;
 								LocalUser.Current.SaveSentimentRecord(list[tmpindex].UserId);
-								uibutton.isEnabled = false;
-								HudManager.Instance.PraiseUser(list[tmpindex].UserId, uibutton, delegate
+								goodJobBtn.isEnabled = false;
+								HudManager.Instance.PraiseUser(list[tmpindex].UserId, goodJobBtn, delegate
 								{
 								});
 								// The list is redrawn so the row picks up the recorded like. This
@@ -104,20 +104,20 @@ public class UIWeekRankList : UIWindow
 						}
 						else
 						{
-							uibutton.isEnabled = false;
+							goodJobBtn.isEnabled = false;
 						}
-						UIButton component = transform.GetComponent<UIButton>();
+						UIButton rowButton = row.GetComponent<UIButton>();
 						// Rows alternate between the bright and dark background by index.
 						// RefreshRankItem overrides this for the player's own rank.
 						if (i % 2 == 0)
 						{
-							component.normalSprite = "bg-wt-ranklist_bright";
+							rowButton.normalSprite = "bg-wt-ranklist_bright";
 						}
 						else
 						{
-							component.normalSprite = "bg-wt-ranklist_dark";
+							rowButton.normalSprite = "bg-wt-ranklist_dark";
 						}
-						this.RefreshRankItem(transform, i + 1, list[i].UserName, list[i].Reputation, list[i].Head);
+						this.RefreshRankItem(row, i + 1, list[i].UserName, list[i].Reputation, list[i].Head);
 					}
 				}
 			}
@@ -126,10 +126,10 @@ public class UIWeekRankList : UIWindow
 
 	public void RefreshRankItem(UnityEngine.Transform rankitem, int rank, string name, int reputation, string head)
 	{
-		UIButton component = rankitem.GetComponent<UIButton>();
+		UIButton rowButton = rankitem.GetComponent<UIButton>();
 		if (rank == CloudStore.Instance.ChallengeWeekRank)
 		{
-			component.normalSprite = "bg-wt-myscroe";
+			rowButton.normalSprite = "bg-wt-myscroe";
 		}
 		UISprite uisprite = UIToolkits.FindComponent<UISprite>(rankitem, "crown");
 		if (uisprite != null)
@@ -178,27 +178,27 @@ public class UIWeekRankList : UIWindow
 	public override void OnUpdate()
 	{
 		base.OnUpdate();
-		int num = CloudStore.Instance.ChallengeWeekRank;
-		// Ranks above 20 are placed as if they were row 16. Rank 0 gives num2 = 237 plus the panel
+		int row = CloudStore.Instance.ChallengeWeekRank;
+		// Ranks above 20 are placed as if they were row 16. Rank 0 gives rowY = 237 plus the panel
 		// offset, which the clamp then handles.
 		if (CloudStore.Instance.ChallengeWeekRank > 20)
 		{
-			num = 16;
+			row = 16;
 		}
 		// Worked example: rank 5 with the list unscrolled gives 185 - 4*52 = -23, which is inside
 		// the range. Scrolling the clip panel up by 300 gives 277, which is clamped to 185, so the
 		// pinned row stays in the visible band.
-		float num2 = (float)(185 - (num - 1) * 52) + this.m_clipPanel.localPosition.y;
-		float num3 = num2;
-		if (num2 > 185f)
+		float rowY = 185 - (row - 1) * 52 + this.m_clipPanel.localPosition.y;
+		float pinnedY = rowY;
+		if (rowY > 185f)
 		{
-			num3 = 185f;
+			pinnedY = 185f;
 		}
-		if (num2 < -242f)
+		if (rowY < -242f)
 		{
-			num3 = -242f;
+			pinnedY = -242f;
 		}
-		UI_Extensions.LocalPositionY(this.m_myRankItem, num3);
+		UI_Extensions.LocalPositionY(this.m_myRankItem, pinnedY);
 	}
 }
 
@@ -288,30 +288,30 @@ public class AdsAdapter
 	{
 		UnityEngine.Debug.Log("show ad");
 		int tickCount = System.Environment.TickCount;
-		bool flag = false;
+		bool canShow = false;
 		if (!withInterval)
 		{
-			flag = true;
+			canShow = true;
 		}
 		else if (this.lastTick == 0)
 		{
-			flag = true;
+			canShow = true;
 		}
 		else
 		{
-			int num = GlobalVars.ShowFullScreenADInterval * 1000;
+			int intervalMs = GlobalVars.ShowFullScreenADInterval * 1000;
 			if (GameEnviroment.Instance.TestAD)
 			{
-				num = 0;
+				intervalMs = 0;
 			}
 			// TickCount is in milliseconds and the interval setting is in seconds. With an
 			// interval of 30, ads are at least 30000 ms apart. TestAD removes the gap.
-			if (tickCount - this.lastTick > num)
+			if (tickCount - this.lastTick > intervalMs)
 			{
-				flag = true;
+				canShow = true;
 			}
 		}
-		if (flag)
+		if (canShow)
 		{
 			// A forced show (withInterval false) only restarts the interval when a banner is being
 			// held in game.
