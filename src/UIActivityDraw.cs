@@ -9,9 +9,9 @@ public class UIActivityDraw : UIWindow
     private int m_drawMultipleTime = 1;
     private const string LuckyDrawWatchVideoTick = "LuckyDrawWatchVideoTickL";
     /// <summary>
-    /// One hour in DateTime ticks (100 ns each): 3600 s * 10,000,000.
+    /// One hour in DateTime ticks.
     /// </summary>
-    private const long WatchVideoTime = 36000000000L;// 60 * 60 * 10000000
+    private const long WatchVideoTime = TimeSpan.TicksPerHour;
     private Transform m_wheel;
     private Transform m_rewardTrans;
     private UIButton m_getBtn;
@@ -240,17 +240,17 @@ public class UIActivityDraw : UIWindow
         // Time for the wheel to go from startSpeed to zero under "accelerate". The Abs assumes
         // accelerate is negative here (a braking value); if it were positive the derived times
         // would not describe a slowdown.
-        float tempTime = Mathf.Abs(startSpeed / accelerate);
+        float brakeTime = Mathf.Abs(startSpeed / accelerate);
         // Distance covered while braking: v*t + a*t^2/2. With v = 600 and a = -300, t = 2 and the
         // distance is 1200 - 600 = 600 degrees.
-        float tempRotate = startSpeed * tempTime + accelerate * tempTime * tempTime / 2;
+        float brakeRotate = startSpeed * brakeTime + accelerate * brakeTime * brakeTime / 2;
         // The wheel spins at constant speed until it reaches this angle, then brakes, so that
         // braking ends exactly on m_endRotate.
-        m_accelerateRotate = m_endRotate - tempRotate;
+        m_accelerateRotate = m_endRotate - brakeRotate;
         // Time spent at constant speed. If m_endRotate is smaller than the braking distance, this
         // goes negative and the braking phase starts at once.
         m_beginAccelerateTime = m_accelerateRotate / startSpeed;
-        m_endTime = tempTime + m_beginAccelerateTime;
+        m_endTime = brakeTime + m_beginAccelerateTime;
         RefreshDrawTrans();
         m_drawBtn.isEnabled = false;
         m_cancleBtn.isEnabled = false;
@@ -299,9 +299,9 @@ public class UIActivityDraw : UIWindow
             {
                 // The time includes this frame's deltaTime, so the angle is the one at the end of
                 // the frame rather than the start.
-                float tempTime = m_curTime + Time.deltaTime - m_beginAccelerateTime;
-                float tempRotate = startSpeed * tempTime + accelerate * tempTime * tempTime / 2;
-                m_curRotate = m_accelerateRotate + tempRotate;
+                float brakeTime = m_curTime + Time.deltaTime - m_beginAccelerateTime;
+                float brakeRotate = startSpeed * brakeTime + accelerate * brakeTime * brakeTime / 2;
+                m_curRotate = m_accelerateRotate + brakeRotate;
             }
             else if(m_curTime + Time.deltaTime > m_beginAccelerateTime)
             {
@@ -440,7 +440,7 @@ public class UIActivityDraw : UIWindow
         m_getBtn.isEnabled = false;
         m_sellBtn.isEnabled = false;
         GameRewards reward = new GameRewards();
-        GameRewards.RewardValue value = new GameRewards.RewardValue(); ;
+        GameRewards.RewardValue value = new GameRewards.RewardValue();
         value.Type = GameRewardType.Gold;
         value.Value = m_randReward.sellPrice * m_drawMultipleTime;
         reward.Items.Add(value);
@@ -629,7 +629,7 @@ public class UIActivityDraw : UIWindow
                 {
                     GA_Wrapper.AddDesignEvent("Gamb:Pop");
                 }
-                GlobalVars.InMapNeedPopWindowQueue.Enqueue(UIWindowManager.Singleton.GetUIWindow<UIActivityDraw>() as UIWindow);
+                GlobalVars.InMapNeedPopWindowQueue.Enqueue(UIWindowManager.Singleton.GetUIWindow<UIActivityDraw>());
             }
         }
         
@@ -704,7 +704,7 @@ public class UIActivityDraw : UIWindow
             long leftTime = tick + WatchVideoTime - DateTime.Now.Ticks;
             // Formats as minutes:seconds. Minutes can reach 60, and negative values appear once
             // the cooldown has passed, but the caller then shows the ready text instead.
-            timeStr = string.Format("{0:D2}:{1:D2}", leftTime / 60 / 10000000, (leftTime / 10000000) % 60);
+            timeStr = string.Format("{0:D2}:{1:D2}", leftTime / 60 / TimeSpan.TicksPerSecond, (leftTime / TimeSpan.TicksPerSecond) % 60);
             if (leftTime <= 0)
                 isAllVideoCountDown = true;
         }
@@ -725,8 +725,6 @@ public class UIActivityDraw : UIWindow
     {
         m_drawCoin.text = (CustomConfig.DrawCoin * m_drawMultipleTime).ToString();
         List<ActivityManager.ActivityLuckyDrawReward> rewards = ActivityManager.Singleton.GetLuckyDrawRewardData();
-
-        Transform fanTrans = m_wheel.Find("Fan");
 
         for (int i = 0; i < 12; i++)
         {
