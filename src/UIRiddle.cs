@@ -38,7 +38,7 @@ public class UIRiddle : UIWindow
         m_ftuePointer = GetChildComponent<Transform>("FTUEPointer");
         m_boxNo = GetChildComponent<UISprite>("BoxNo");
         m_dark = GetChildComponent<UISprite>("Dark");
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < m_stageBtn.Length; i++)
         {
             // Children are looked up by name, so the prefab must hold Stage1..Stage3 and
             // WaittingBox1..WaittingBox3; the arrays are fixed at three.
@@ -50,7 +50,7 @@ public class UIRiddle : UIWindow
             m_waittings[i] =GetChildComponent<UISprite>("WaittingBox" + (i + 1));
         }
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < m_emptys.Length; i++)
         {
             // EmptyBox1..EmptyBox4 mark boxes already collected, so a stage can hold at most four
             // boxes on this screen.
@@ -103,8 +103,8 @@ public class UIRiddle : UIWindow
         {
             // RiddleProgress holds the index of the next unpassed sub-level for the stage, used
             // here to find which stage button gets the alert.
-            int subLevelArr = LocalUser.Current.RiddleProgress[RiddleManager.Singleton.CurStageNum - 1];
-            var tran = UIToolkits.FindComponent<Transform>(m_stageBtn[subLevelArr].transform, "NoPass");
+            int subLevel = LocalUser.Current.RiddleProgress[RiddleManager.Singleton.CurStageNum - 1];
+            var tran = UIToolkits.FindComponent<Transform>(m_stageBtn[subLevel].transform, "NoPass");
             FlyEffectManager.Singleton.AddTweenerAnim("RiddleScaleAlert", tran, null);
             m_currentBox.isEnabled = true;
         }
@@ -123,7 +123,6 @@ public class UIRiddle : UIWindow
             m_totalStar.gameObject.SetActive(false);
             m_openCountDown.gameObject.SetActive(false);
             Refresh();
-            List<string> temp = new List<string>(DB.GetStringArray("RiddleWillGetItems"));
             // A box that is ready at once flies its rewards straight away; otherwise the open
             // animation plays first and the flight starts from its callback.
             if (state == RiddleManager.LevelState.CAN_GET)
@@ -148,7 +147,7 @@ public class UIRiddle : UIWindow
     void OpenBoxFlyTimeingItem(RiddleManager.LevelState state)
     {
         int p = RiddleManager.Singleton.GetCurrentRewardProgress();
-        List<string> temp = new List<string>(DB.GetStringArray("RiddleWillGetItems"));
+        List<string> willGetItems = new List<string>(DB.GetStringArray("RiddleWillGetItems"));
         Vector2 target = UIToolkits.GetUIObjectScreenPos(m_currentBox.transform, CurCamera);
         // Progress counts boxes already taken, so the box being opened is number p + 1.
         var boxReward = RiddleManager.Singleton.GetBoxRewards(p + 1);
@@ -178,12 +177,12 @@ public class UIRiddle : UIWindow
             // Waits for the slowest flight before the follow-up step, so the bar refresh happens
             // after every icon has landed.
             delayTime = Mathf.Max(delayTime, t);
-            temp.Add(img);
+            willGetItems.Add(img);
         }
 
         // Written under the stage-suffixed key; the unsuffixed key read above is a different
         // entry.
-        DB.SetStringArray("RiddleWillGetItems" + RiddleManager.Singleton.CurStageNum, temp.ToArray());
+        DB.SetStringArray("RiddleWillGetItems" + RiddleManager.Singleton.CurStageNum, willGetItems.ToArray());
 
         Timer.AddDelayFunc(delayTime, () =>
         {
@@ -245,7 +244,7 @@ public class UIRiddle : UIWindow
         int curSubLevel = LocalUser.Current.RiddleProgress[RiddleManager.Singleton.CurStageNum - 1];
         if (curSubLevel >= 0 && curSubLevel < m_stageBtn.Length)
         {
-            StageButtonGuild(m_stageBtn[curSubLevel],false);
+            StageButtonGuide(m_stageBtn[curSubLevel],false);
         }
 
         // Stars are stored per sub-level as 0..3; star sprite n is shown when the sub-level has
@@ -263,13 +262,13 @@ public class UIRiddle : UIWindow
             m_stageBtn[i].enabled = false;
         }
 
-        if (curSubLevel < 3)
+        if (curSubLevel < m_stageBtn.Length)
         {
             m_stageBtn[curSubLevel].enabled = true;
         }
     }
 
-    void StageButtonGuild(UIButton button,bool ignoreFTUE = true)
+    void StageButtonGuide(UIButton button,bool ignoreFTUE = true)
     {
         if (ignoreFTUE)
         {
@@ -321,7 +320,7 @@ public class UIRiddle : UIWindow
 
             m_ftuePointer.gameObject.SetActive(false);
             int count = RiddleManager.Singleton.GetStageBoxCount(RiddleManager.Singleton.CurStageNum);
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < m_waittings.Length; i++)
             {
                 int p = RiddleManager.Singleton.GetCurrentRewardProgress();
                 // With a three-box stage the third waiting marker has no box behind it, so it is
@@ -336,7 +335,7 @@ public class UIRiddle : UIWindow
                 }
             }
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < m_emptys.Length; i++)
             {
                 int p = RiddleManager.Singleton.GetCurrentRewardProgress();
                 m_emptys[i].gameObject.SetActive(p > i);
@@ -404,12 +403,12 @@ public class UIRiddle : UIWindow
 
         if (RiddleManager.Singleton.IsTestMode())
         {
-            int passLevel = RiddleManager.Singleton.CurStageNum;
-            int subStage = passLevel - 1;
+            int stageNum = RiddleManager.Singleton.CurStageNum;
+            int stageIndex = stageNum - 1;
             // Sub-levels are stored flat, three per stage: stage 2, button 1 gives index 4.
-            int SubLevel = subStage * 3 + subLevel;
+            int subLevelIndex = stageIndex * 3 + subLevel;
             // Test mode passes the sub-level at once with raised stars instead of entering it.
-            RiddleManager.Singleton.PassCurrentSubLevel(LocalUser.Current.RiddleStars[SubLevel]+10, 99999);
+            RiddleManager.Singleton.PassCurrentSubLevel(LocalUser.Current.RiddleStars[subLevelIndex]+10, 99999);
             Refresh();
         }
         else

@@ -23,7 +23,7 @@ public class UIRiddleBottom : UIWindow
     public override void OnCreate()
     {
         base.OnCreate();
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < m_items.Length; i++)
         {
             m_items[i] = GetChildComponent<Transform>("Item" + (i + 1));
         }
@@ -53,11 +53,11 @@ public class UIRiddleBottom : UIWindow
         // Holds running totals: for boxes with 2, 3 and 2 rewards it is {2, 5, 7}, so the first 5
         // slots belong to the first two boxes.
         m_boxRewardCount = new int[RiddleManager.Singleton.GetCurStageRewardCount()];
-        int temp = 0;
+        int rewardTotal = 0;
         for (int i = 0; i < m_boxRewardCount.Length; i++)
         {
-            temp += RiddleManager.Singleton.GetBoxRewards(i + 1).Count;
-            m_boxRewardCount[i] = temp;
+            rewardTotal += RiddleManager.Singleton.GetBoxRewards(i + 1).Count;
+            m_boxRewardCount[i] = rewardTotal;
         }
         int unlockedCount = 0;
         if (RiddleManager.Singleton.GetCurrentRewardProgress() == 0)
@@ -129,8 +129,8 @@ public class UIRiddleBottom : UIWindow
         m_items[index].FindChild<Transform>("Timeing").gameObject.SetActive(false);
     }
 
-    public void ShowDark(bool b)
+    public void ShowDark(bool show)
     {
-        m_dark.gameObject.SetActive(b);
+        m_dark.gameObject.SetActive(show);
     }
 }

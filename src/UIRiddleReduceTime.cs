@@ -163,11 +163,11 @@ public class UIRiddleReduceTime : UIWindow
         {
             // Each board must have HeadTag1..HeadTagN children for its count.
             var tag = board.Find("HeadTag" + (i + 1));
-            var temp = GameObject.Instantiate(template.gameObject);
-            temp.transform.parent = tag;
-            temp.transform.localPosition = Vector3.zero;
-            temp.transform.localScale = Vector3.one;
-            m_frientHead.Add(temp);
+            var head = GameObject.Instantiate(template.gameObject);
+            head.transform.parent = tag;
+            head.transform.localPosition = Vector3.zero;
+            head.transform.localScale = Vector3.one;
+            m_frientHead.Add(head);
             RefreshHead(i);
         }
     }
