@@ -46,11 +46,11 @@ public class Adjust
 			AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject activity = player.GetStatic<AndroidJavaObject>("currentActivity");
 			// The environment string chooses production or sandbox attribution.
-			var text = GameEnviroment.Instance.AdjustProductionMode ? "production" : "sandbox";
+			var environment = GameEnviroment.Instance.AdjustProductionMode ? "production" : "sandbox";
 			AndroidJavaObject config = new AndroidJavaObject("com.adjust.sdk.AdjustConfig", 
 			                                                 activity, 
 			                                                 GameEnviroment.Instance.AdjustId, 
-			                                                 text, 
+			                                                 environment, 
 			                                                 true);
 
 			AndroidJavaObject logLevel = new AndroidJavaClass("com.adjust.sdk.LogLevel").GetStatic<AndroidJavaObject>("VERBOSE");
@@ -84,8 +84,8 @@ public class Adjust
 
 		try
 		{
-			AndroidJavaObject eve = new AndroidJavaObject("com.adjust.sdk.AdjustEvent", code);
-			_plugin.CallStatic("trackEvent", eve);
+			AndroidJavaObject adjustEvent = new AndroidJavaObject("com.adjust.sdk.AdjustEvent", code);
+			_plugin.CallStatic("trackEvent", adjustEvent);
 		}
 		catch (Exception e)
 		{
@@ -102,11 +102,11 @@ public class Adjust
 
 		try
 		{
-			AndroidJavaObject eve = new AndroidJavaObject("com.adjust.sdk.AdjustEvent", code);
+			AndroidJavaObject adjustEvent = new AndroidJavaObject("com.adjust.sdk.AdjustEvent", code);
 			// Revenue is always reported in USD; the float price is widened to double for the Java
 			// call.
-			eve.Call("setRevenue", (double)price, "USD");
-			_plugin.CallStatic("trackEvent", eve);
+			adjustEvent.Call("setRevenue", (double)price, "USD");
+			_plugin.CallStatic("trackEvent", adjustEvent);
 		}
 		catch (Exception e)
 		{

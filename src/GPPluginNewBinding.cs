@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
-#if UNITY_ANDROID || UNITY_IOS
-#endif
 using Newtonsoft.Json;
 
 public class GPPluginNewBinding : MonoBehaviour
@@ -29,19 +27,19 @@ public class GPPluginNewBinding : MonoBehaviour
     {
         if (Application.platform != RuntimePlatform.Android)
             return;
-        string _packageNameValue = "com.landetro.yunbubinder.GPPluginBridge";
+        string bridgeClassName = "com.landetro.yunbubinder.GPPluginBridge";
         if (GameEnviroment.Instance.CurSkin == SkinName.CandyMonsterLegend)
         {
-             _packageNameValue = "com.landetro.appgobinder.GPPluginBridge";
+             bridgeClassName = "com.landetro.appgobinder.GPPluginBridge";
         }
         else if (GameEnviroment.Instance.CurSkin == SkinName.CandyWorld && GameEnviroment.Instance.EditorChannel == Channel.oppo_India)
         {
-            _packageNameValue = "com.landetro.yunbuindia.GPPluginBridge";
+            bridgeClassName = "com.landetro.yunbuindia.GPPluginBridge";
         }
 
-        using (AndroidJavaClass class2 = new AndroidJavaClass(_packageNameValue))
+        using (AndroidJavaClass bridgeClass = new AndroidJavaClass(bridgeClassName))
         {
-            _plugin = class2.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
+            _plugin = bridgeClass.CallStatic<AndroidJavaObject>("getInstance");
         }
         if (_plugin == null)
         {
@@ -52,11 +50,11 @@ public class GPPluginNewBinding : MonoBehaviour
 
     public bool CanPlayVideo()
     {
-        return _plugin.Call<bool>("CanPlayVideo", new object[0]);
+        return _plugin.Call<bool>("CanPlayVideo");
     }
     public bool GetNativeAdLoaded()
     {
-        return _plugin.Call<bool>("GetNativeLoaded", new object[0]);
+        return _plugin.Call<bool>("GetNativeLoaded");
     }
     public void ShowInterstitialHome()
     {
@@ -143,7 +141,7 @@ public class GPPluginNewBinding : MonoBehaviour
     {
         _plugin.Call("ShowNativeAd");
     }
-	public void Track(string str)
+	public void Track(string code)
     {
         try
         {
@@ -151,11 +149,11 @@ public class GPPluginNewBinding : MonoBehaviour
             {
                 m_points = DB.GetStringArray("AdjustPoints").ToList();
             }
-            if (m_points.Contains(str))
+            if (m_points.Contains(code))
                 return;
-            m_points.Add(str);
+            m_points.Add(code);
             DB.SetStringArray("AdjustPoints", m_points.ToArray());
-            _plugin.Call("TrackEvent", str);
+            _plugin.Call("TrackEvent", code);
         }
         catch { Debug.Log("Track Adjust Error"); }
     }
@@ -195,13 +193,13 @@ public class GPPluginNewBinding : MonoBehaviour
     }
     public void SetLevel(int level)
     {
-        _plugin.Call("SetLevel", new object[] { level });
+        _plugin.Call("SetLevel", level);
     }
-    public void TrackRevenue(string str,float price)
+    public void TrackRevenue(string code,float price)
     {
         try
         {
-            _plugin.Call("TrackRevenue", new object[] { str, price});
+            _plugin.Call("TrackRevenue", code, price);
         }
         catch { Debug.Log("Track Adjust Error"); }
 

@@ -250,8 +250,6 @@ public class LandeTroADS : MBSingleton<LandeTroADS> {
     /// </summary>
     private AdPlatform GetPriority(AdType adtype)
     {
-        var iss = "Ads" + adtype.ToString();
-        List<AdPlatform> sdks = new List<AdPlatform>();
         var ret = AdPlatform.none;
         if (m_sdkParameters.Values.Count(p => p.hasinit) == 0)
         {
@@ -259,9 +257,7 @@ public class LandeTroADS : MBSingleton<LandeTroADS> {
             return ret;
         }
 
-        sdks = m_sdklist;
-
-        foreach (var sdk in sdks)
+        foreach (var sdk in m_sdklist)
         {
             if (!m_sdkParameters.ContainsKey(sdk))
                 continue;
