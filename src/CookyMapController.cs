@@ -19,7 +19,7 @@ public class CookyMapController : MapController
     {
         base.RefreshStageSprites(stageNum, stageTrans);
 
-        MeshAtlas stager = stageTrans.FindComponent<MeshAtlas>("Point");
+        MeshAtlas point = stageTrans.FindComponent<MeshAtlas>("Point");
         // StageStars is indexed by stage number minus one, so stageNum must be 1 or more and
         // within the recorded stages.
         int totalStar = LocalUser.Current.StageStars[stageNum - 1];
@@ -27,11 +27,11 @@ public class CookyMapController : MapController
         // sprite, e.g. 2 stars becomes "MapPointStar2_hard".
         if(CapsConfig.HardStages.Count(p=>p.StageNum == stageNum)>0)
         {
-            stager.spriteName = "MapPointStar" + totalStar + "_hard";
+            point.spriteName = "MapPointStar" + totalStar + "_hard";
         }
         else
         {
-            stager.spriteName = "MapPointStar" + totalStar;
+            point.spriteName = "MapPointStar" + totalStar;
         }
 
     }
@@ -107,16 +107,16 @@ public class CookyMapController : MapController
     public override TimeNumber3D RefreshRiddleStage(Transform parent,int level)
     {
         base.RefreshRiddleStage(parent,level);
-        RiddleManager.LevelState stage = RiddleManager.Singleton.GetLevelState(level);
+        RiddleManager.LevelState state = RiddleManager.Singleton.GetLevelState(level);
         // The prefab is chosen by the numeric value of the level state, so each state needs a
         // matching "Riddle<n>" resource.
-        GameObject objRes = Resources.Load("StartObjects/Riddle/Riddle" + stage.ToInt()) as GameObject;
+        GameObject objRes = Resources.Load("StartObjects/Riddle/Riddle" + state.ToInt()) as GameObject;
         var obj = GameObject.Instantiate(objRes) as GameObject;
         obj.transform.parent = parent;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localScale = Vector3.one;
-        obj.transform.localRotation = Quaternion.Euler(0, 0, 0);
-        switch (stage)
+        obj.transform.localRotation = Quaternion.identity;
+        switch (state)
         {
             case RiddleManager.LevelState.CAN_NOT_OPEN:
                 FractionNumber3D fractNum = obj.transform.FindChild<FractionNumber3D>("NumberStar");
