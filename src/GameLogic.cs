@@ -508,7 +508,7 @@ public partial class GameLogic
 			UnityEngine.Object auto = UnityEngine.Resources.Load("Effects/PortalAuto");
 			UnityEngine.Object auto1 = UnityEngine.Resources.Load("Effects/PortalAuto1");
 			UnityEngine.Object auto2 = UnityEngine.Resources.Load("Effects/PortalAuto2");
-			var pl = GameObject.Find("Transporter");
+			var transporterTemplate = GameObject.Find("Transporter");
 			foreach (var p in PlayingStageData.PortalToMap)
 			{
 				// Only flag 1 entries are plain portals needing start and end effects; the
@@ -549,9 +549,9 @@ public partial class GameLogic
 						next = from;
 					}
 
-					m_gridBackImage[from.x, from.y].layer5 = GameObject.Instantiate<GameObject>(pl).GetComponent<UISprite>();
-					m_gridBackImage[from.x, from.y].layer5.transform.parent = pl.transform.parent;
-					m_gridBackImage[from.x, from.y].layer5.transform.localScale = pl.transform.localScale;
+					m_gridBackImage[from.x, from.y].layer5 = GameObject.Instantiate<GameObject>(transporterTemplate).GetComponent<UISprite>();
+					m_gridBackImage[from.x, from.y].layer5.transform.parent = transporterTemplate.transform.parent;
+					m_gridBackImage[from.x, from.y].layer5.transform.localScale = transporterTemplate.transform.localScale;
 					m_gridBackImage[from.x, from.y].layer5.transform.localPosition = new Vector3(GetXPos(p.Value.from.x), -GetYPos(p.Value.from.x, p.Value.from.y), 0);
 					
 					m_gridBackImage[from.x, from.y].layer5.depth = portalLayerDepth;
@@ -763,9 +763,9 @@ public partial class GameLogic
 						if (m_gridBackImage[nextPortal.from.x, nextPortal.from.y].transporter != null)
 						{
 
-							LoadingAnim la = m_gridBackImage[nextPortal.from.x, nextPortal.from.y].transporter.transform.GetComponent<LoadingAnim>();
-							la.Play(nextAnimationInterval);
-							la.AnimInterval = 2.4f;
+							LoadingAnim loadingAnim = m_gridBackImage[nextPortal.from.x, nextPortal.from.y].transporter.transform.GetComponent<LoadingAnim>();
+							loadingAnim.Play(nextAnimationInterval);
+							loadingAnim.AnimInterval = 2.4f;
 						}
 						if (nextPortal.to.ToInt() == key)
 						{

@@ -24,7 +24,7 @@ public class WP_MGBinding : PayImplement
     public Action ShowScoreWall;
     public Action<string> OnWPPay;
 
-    #region IPayImplement implementation
+    #region PayImplement implementation
 
     void PayImplement.AddProduct(string productID)
     {
