@@ -69,30 +69,30 @@ public class UIWeekRankList : UIWindow
 					{
 						// The index is copied so each closure keeps its own row. Capturing i
 						// directly would leave every delegate reading the final loop value.
-						int tmpindex = i;
+						int rowIndex = i;
 						UIToolkits.AddChildComponentMouseClick(row.gameObject, delegate
 						{
-							UIWindowManager.Singleton.GetUIWindow<UIUserInfo>().ShowDetailsByUserId(list[tmpindex].UserId, list[tmpindex].UserName, list[tmpindex].Head);
+							UIWindowManager.Singleton.GetUIWindow<UIUserInfo>().ShowDetailsByUserId(list[rowIndex].UserId, list[rowIndex].UserName, list[rowIndex].Head);
 						});
-						if (LocalUser.Current.CanSentiment(list[tmpindex].UserId))
+						if (LocalUser.Current.CanSentiment(list[rowIndex].UserId))
 						{
 							goodJobBtn.isEnabled = true;
 							goodJobBtn.gameObject.SetActive(true);
 							UIToolkits.AddChildComponentMouseClick(goodJobBtn.gameObject, delegate
 							{
-								if (!LocalUser.Current.CanSentiment(list[tmpindex].UserId))
+								if (!LocalUser.Current.CanSentiment(list[rowIndex].UserId))
 								{
 									return;
 								}
-								CloudStore.Instance.GetOtherUserInfo(list[tmpindex].UserId, true, delegate(CloudGameUser userdata)
+								CloudStore.Instance.GetOtherUserInfo(list[rowIndex].UserId, true, delegate(CloudGameUser userdata)
 								{
 									userdata.PublicData.Sentiment++;
 									userdata.PublicData.Save(null);
 								});
 								LocalUser.Current.GameStatistics.TotalSentiment++;
-								LocalUser.Current.SaveSentimentRecord(list[tmpindex].UserId);
+								LocalUser.Current.SaveSentimentRecord(list[rowIndex].UserId);
 								goodJobBtn.isEnabled = false;
-								HudManager.Instance.PraiseUser(list[tmpindex].UserId, goodJobBtn, delegate
+								HudManager.Instance.PraiseUser(list[rowIndex].UserId, goodJobBtn, delegate
 								{
 								});
 								// The list is redrawn so the row picks up the recorded like. This

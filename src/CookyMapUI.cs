@@ -32,8 +32,8 @@ public class CookyMapUI : MapUI
                     // only when no daily reward can be claimed.
                     if (LocalUser.Current.StageAvailableCount > 1)
                     {
-                        int nPos = 0;
-                        if (!LocalUser.Current.CanGetDailyReward(out nPos))
+                        int rewardDay = 0;
+                        if (!LocalUser.Current.CanGetDailyReward(out rewardDay))
                         {
                             UIGift.analyticsPosition = "Login";
                             UIGift.PopGitBag(-1, false, true, true);

@@ -329,9 +329,9 @@ public class LandeTroADS : MBSingleton<LandeTroADS> {
     /// </summary>
     public bool FindState(AdType adtype, AdState state)
     {
-        foreach (var item in m_sdklist)
+        foreach (var sdk in m_sdklist)
         {
-            if (m_adParameters.ContainsKey(item) && m_adParameters[item].ContainsKey(adtype) && m_adParameters[item][adtype].state == state)
+            if (m_adParameters.ContainsKey(sdk) && m_adParameters[sdk].ContainsKey(adtype) && m_adParameters[sdk][adtype].state == state)
                 return true;
         }
         return false;
@@ -691,14 +691,14 @@ public class LandeTroADS : MBSingleton<LandeTroADS> {
     {
         StringBuilder sb = new StringBuilder();
         sb.AppendLine(String.Empty);
-        foreach(var item in m_sdklist)
+        foreach(var sdk in m_sdklist)
         {
-            if (m_sdkParameters.ContainsKey(item) && m_adParameters.ContainsKey(item))
+            if (m_sdkParameters.ContainsKey(sdk) && m_adParameters.ContainsKey(sdk))
             {
-                sb.AppendLine("-------------" + item.ToString() + "--------------");
-                foreach (var item2 in m_adParameters[item])
+                sb.AppendLine("-------------" + sdk.ToString() + "--------------");
+                foreach (var adParameter in m_adParameters[sdk])
                 {
-                    sb.AppendLine(item2.Value.type.ToString() + "    " + item2.Value.state.ToString());
+                    sb.AppendLine(adParameter.Value.type.ToString() + "    " + adParameter.Value.state.ToString());
                 }
             }
         }
