@@ -148,7 +148,7 @@ public class UIRiddle : UIWindow
     {
         int p = RiddleManager.Singleton.GetCurrentRewardProgress();
         List<string> willGetItems = new List<string>(DB.GetStringArray("RiddleWillGetItems"));
-        Vector2 target = UIToolkits.GetUIObjectScreenPos(m_currentBox.transform, CurCamera);
+        Vector2 boxPos = UIToolkits.GetUIObjectScreenPos(m_currentBox.transform, CurCamera);
         // Progress counts boxes already taken, so the box being opened is number p + 1.
         var boxReward = RiddleManager.Singleton.GetBoxRewards(p + 1);
 
@@ -159,7 +159,7 @@ public class UIRiddle : UIWindow
             string img = string.Empty;
             // Targets come from listToFly, which holds only the still-locked bottom slots in
             // order; the box must not have more rewards than there are free slots.
-            Vector2 start = UIToolkits.GetUIObjectScreenPos(UIWindowManager.Singleton.GetUIWindow<UIRiddleBottom>().listToFly[i], CurCamera);
+            Vector2 slotPos = UIToolkits.GetUIObjectScreenPos(UIWindowManager.Singleton.GetUIWindow<UIRiddleBottom>().listToFly[i], CurCamera);
             if (boxReward[i].Type == GameRewardType.Item)
             {
                 img = boxReward[i].ItemId.ToString();
@@ -173,7 +173,7 @@ public class UIRiddle : UIWindow
                 img = "BoxPetPoint";
             }
             t = FlyEffectManager.Singleton.AddFlyEffect(EffectSprite.UISingleSpriteOnUI, img, "RiddleFlyRewards",
-                   target, start, 0f, 0f, null);
+                   boxPos, slotPos, 0f, 0f, null);
             // Waits for the slowest flight before the follow-up step, so the bar refresh happens
             // after every icon has landed.
             delayTime = Mathf.Max(delayTime, t);
